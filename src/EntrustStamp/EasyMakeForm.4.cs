@@ -4,8 +4,6 @@ namespace EntrustStamp
     using System.Windows.Forms;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Layout;
-    using ExStampUseCommonLib;
-    using DalvaNo.CODotNetBarUty;
     using DalvaNo.COMath;
 
     /// <summary>

@@ -1,12 +1,7 @@
-using COSystem;
-using DalvaNo.COColor;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Layout;
-using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors;
-using MyUtils.Dialog;
-using MyUtils.Tools;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;

@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
-using DevComponents.DotNetBar.SuperGrid;
 using Label = DevComponents.DotNetBar.LabelX;
 
 namespace EntrustStamp

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using DevComponents.DotNetBar;
 using Label = DevComponents.DotNetBar.LabelX;
-using DevComponents.DotNetBar.SuperGrid;
 
 namespace EntrustStamp
 {

@@ -1,4 +1,3 @@
-using COMathSupport;
 using DalvaNo.VelteTia;
 using DalvaNo.COMath;
 using DevComponents.DotNetBar;

@@ -77,7 +77,7 @@ namespace DalvaNo.COMath
         }
 
 
-        public static explicit operator PointF(CO2DVector vector)
+        public static implicit operator PointF(CO2DVector vector)
         {
             return new PointF((float)vector.x, (float)vector.y);
         }

@@ -42,8 +42,8 @@ namespace DalvaNo.VelteTia
                 PointF ptScreen1 = (PointF)savedDragPoint;
 
                 // 座標の差分がほぼ0だった場合は線分は描画しない
-                if (System.Math.Abs(ptScreen0.X - ptScreen1.X) >= 3.0f
-                    || System.Math.Abs(ptScreen0.Y - ptScreen1.Y) >= 3.0f)
+                if (global::System.Math.Abs(ptScreen0.X - ptScreen1.X) >= 3.0f
+                    || global::System.Math.Abs(ptScreen0.Y - ptScreen1.Y) >= 3.0f)
                 {
                     // 線分要素を作成
                     var de = new CODrawElement();

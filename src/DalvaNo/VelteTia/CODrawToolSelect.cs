@@ -511,7 +511,7 @@ namespace DalvaNo.VelteTia
             //矩形からリージョンを得る
             GraphicsPath controlPath = new GraphicsPath();
             controlPath.AddEllipse(controlRect);
-            System.Drawing.Region controlRegion = new System.Drawing.Region(controlPath);
+            Region controlRegion = new Region(controlPath);
 
             //マウスの位置が判定用リージョンの中に含まれるかどうかを判定
             Point location = canvas.PointToClient(Control.MousePosition);

@@ -376,7 +376,7 @@ namespace DalvaNo.VelteTia
         /// <param name="matrix">変換行列</param>
         /// <param name="invalidate">再描画するかどうか</param>
         public virtual void TransformLeftMultiply(CODrawElement element,
-            Matrix matrix, bool invalidate)
+            Matrix matrix, bool invalidate = false)
         {
             // The caller's matrix is cloned so that Multiply leaves it unchanged. The result is
             // the element's matrix prepended by the argument.
