@@ -488,7 +488,7 @@ namespace EntrustStamp {
             gp.Transform(mat);
             return gp;
         }
-        protected CODrawElement makeTextDrawElement(string str, RectangleF strRect, string fontName, FontStyle fontStyle, int fontRatio, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isVertical, bool isRandomPaste, Matrix mat, FillMode fillMode = FillMode.Alternate) {
+        protected CODrawElement makeTextDrawElement(string str, RectangleF strRect, string fontName, FontStyle fontStyle, int fontRatio, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isVertical, bool isRandomPaste, Matrix mat = null, FillMode fillMode = FillMode.Alternate) {
             var gp = makeTextGraphicsPath(str, strRect, fontName, fontStyle, fontRatio, convertFontProc, isVertical);
             gp.FillMode = fillMode;
             // The optional matrix is applied after centring, so it acts on the centred text.
