@@ -160,7 +160,7 @@ namespace EntrustStamp
 
         protected void newStamp()
         {
-            using (var form = new EasyMakeForm { StartPosition = FormStartPosition.CenterParent })
+            using (var form = new EasyMakeForm { StartPosition = FormStartPosition.CenterScreen })
             {
                 if (form.ShowDialog(this) != DialogResult.OK || form.CurrentStampEntity == null) return;
                 stampEntities.Add(form.CurrentStampEntity);
