@@ -12,6 +12,7 @@ namespace EntrustStamp
         public Bitmap bmp;
         public string FontName { get; set; } = string.Empty;
         protected FontFamily fontFamily;
+        protected PrivateFontCollection privateFontCollection;
 
         public unsafe EmbeddedFont(byte[] fontBuf, string fontName, Bitmap icon, bool isSign)
         {
@@ -27,10 +28,9 @@ namespace EntrustStamp
             }
 
             // Only the first family is kept; a font buffer holding several families exposes just
-            // one. The collection is disposed right after, so everything later must go through
-            // fontFamily.
+            // one. The collection is kept with it, since the family's fonts live in it.
             fontFamily = pfc.Families[0];
-            pfc.Dispose();
+            privateFontCollection = pfc;
             pinnedFont.Free();
 
             isSignFont = isSign;

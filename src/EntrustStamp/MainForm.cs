@@ -31,6 +31,7 @@ namespace EntrustStamp
         protected Button deleteStampButton;
         protected CheckBox randomPasteCheckBox;
         protected NotifyIcon notifyIcon;
+        protected bool normalizing = false;
 
         public IEnumerable<StampEntityBase> StampEntities => stampEntities;
 
@@ -206,9 +207,11 @@ namespace EntrustStamp
         /// <summary> トレイから通常表示に戻す </summary>
         protected void normalize()
         {
+            // 表示した時点ではまだ最小化のままなので、戻す間はトレイへ隠さない
+            normalizing = true;
             Show();
             WindowState = FormWindowState.Normal;
-            ShowInTaskbar = true;
+            normalizing = false;
             Activate();
         }
 
@@ -216,7 +219,7 @@ namespace EntrustStamp
         {
             base.OnResize(e);
             // 最小化でタスクトレイへ
-            if (WindowState == FormWindowState.Minimized && IsResidentable)
+            if (WindowState == FormWindowState.Minimized && IsResidentable && !normalizing)
             {
                 Hide();
             }

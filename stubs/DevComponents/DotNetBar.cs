@@ -284,10 +284,19 @@ namespace DevComponents.DotNetBar
 
         protected override bool ShowFocusCues => FocusCuesEnabled && base.ShowFocusCues;
 
+        /// <summary>
+        /// Click handlers run before the button's DialogResult reaches its form, as on Windows,
+        /// where the form closes only after the click is handled.
+        /// </summary>
         protected override void OnClick(EventArgs e)
         {
             if (AutoExpandOnClick) Expanded = true;
+            DialogResult result = DialogResult;
+            DialogResult = DialogResult.None;
             base.OnClick(e);
+            DialogResult = result;
+            Form form = FindForm();
+            if (form != null && result != DialogResult.None) form.DialogResult = result;
         }
 
         protected override void OnMouseEnter(EventArgs e) { mouseOver = true; Invalidate(); base.OnMouseEnter(e); }
