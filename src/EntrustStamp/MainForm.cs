@@ -62,6 +62,7 @@ namespace EntrustStamp
                 Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
                 BackColor = Color.White,
                 AutoScroll = true,
+                HasTransformController = false,
                 LeftMargin = 10,
                 RightMargin = 10,
                 TopMargin = 10,

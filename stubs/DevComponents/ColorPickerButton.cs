@@ -60,28 +60,34 @@ namespace DevComponents.DotNetBar
         ToolStripDropDown createDropDown()
         {
             var menu = new ToolStripDropDown();
+            var panel = new Panel { Size = new Size(10 * 22 + 8, 150), BackColor = SystemColors.Window };
+            int y = 4;
             Action<string, Color[]> addRow = (label, colors) =>
             {
-                menu.Items.Add(new ToolStripLabel(label));
-                var row = new FlowLayoutPanel { Width = colors.Length * 22, Height = 22, Margin = Padding.Empty };
-                foreach (var color in colors)
+                panel.Controls.Add(new Label { Text = label, Bounds = new Rectangle(4, y, panel.Width - 8, 18) });
+                y += 20;
+                for (int i = 0; i < colors.Length; i++)
                 {
-                    var swatch = new Button { BackColor = color, Size = new Size(18, 18), Margin = new Padding(2), FlatStyle = FlatStyle.Flat, Tag = color };
+                    var swatch = new Button { BackColor = colors[i], Bounds = new Rectangle(4 + i * 22, y, 18, 18), FlatStyle = FlatStyle.Flat, Tag = colors[i] };
                     swatch.Click += (o, a) => { menu.Close(); SelectedColor = (Color)((Control)o).Tag; };
-                    row.Controls.Add(swatch);
+                    panel.Controls.Add(swatch);
                 }
-                menu.Items.Add(new ToolStripControlHost(row));
+                y += 26;
             };
             addRow(LocalizationKeys.Get(LocalizationKeys.ColorPickerThemeColorsLabel, "Theme Colors"), themeColors);
             addRow(LocalizationKeys.Get(LocalizationKeys.ColorPickerStandardColorsLabel, "Standard Colors"), standardColors);
-            menu.Items.Add(new ToolStripSeparator());
-            menu.Items.Add(LocalizationKeys.Get(LocalizationKeys.ColorPickerMoreColorsMenuItem, "&More Colors..."), null, (o, a) =>
+            var more = new Button { Text = LocalizationKeys.Get(LocalizationKeys.ColorPickerMoreColorsMenuItem, "&More Colors..."), Bounds = new Rectangle(4, y, panel.Width - 8, 26) };
+            more.Click += (o, a) =>
             {
+                menu.Close();
                 using (var dialog = new ColorDialogForm(SelectedColor))
                 {
                     if (dialog.ShowDialog(FindForm()) == DialogResult.OK) SelectedColor = dialog.NewColor;
                 }
-            });
+            };
+            panel.Controls.Add(more);
+            panel.Height = y + 30;
+            menu.Items.Add(new ToolStripControlHost(panel) { AutoSize = false, Size = panel.Size });
             return menu;
         }
 

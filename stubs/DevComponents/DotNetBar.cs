@@ -123,12 +123,12 @@ namespace DevComponents.DotNetBar
 
         public SuperTabControl()
         {
-            strip = new TabStrip(this) { Dock = DockStyle.Left };
+            strip = new TabStrip(this) { Dock = DockStyle.Left, Width = fixedTabSize.Width };
             Controls.Add(strip);
         }
 
         public SuperTabControlBox ControlBox { get; } = new SuperTabControlBox();
-        public Size FixedTabSize { get => fixedTabSize; set { fixedTabSize = value; PerformLayout(); strip.Invalidate(); } }
+        public Size FixedTabSize { get => fixedTabSize; set { fixedTabSize = value; strip.Width = value.Width; strip.Invalidate(); } }
         Size fixedTabSize = new Size(120, 30);
         public bool ReorderTabsEnabled { get; set; }
         public eTabStripAlignment TabAlignment { get; set; }
@@ -197,12 +197,6 @@ namespace DevComponents.DotNetBar
             {
                 this.owner = owner;
                 DoubleBuffered = true;
-            }
-
-            protected override void OnLayout(LayoutEventArgs levent)
-            {
-                Width = owner.FixedTabSize.Width;
-                base.OnLayout(levent);
             }
 
             protected override void OnPaint(PaintEventArgs e)
