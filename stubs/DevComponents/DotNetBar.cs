@@ -11,12 +11,12 @@ namespace DevComponents.DotNetBar
 {
     public enum eDotNetBarStyle { Office, Office2007, StyleManagerControlled }
     public enum eCornerType { Square }
-    public enum eColorSchemePart { None, ItemBackgroundChecked, PanelBackground, PanelBorder, PanelText }
-    public enum eShortcut { None, F2 }
-    public enum eBorderType { None, SingleLine }
-    public enum eTabItemColor { Default, Green, Magenta, Silver }
+    public enum eColorSchemePart { ItemBackgroundChecked, PanelBackground, PanelBorder, PanelText }
+    public enum eShortcut { F2 }
+    public enum eBorderType { SingleLine }
+    public enum eTabItemColor { Green, Magenta, Silver }
     public enum ImageAlignment { MiddleCenter, BottomRight }
-    public enum eTabStripAlignment { Top, Left }
+    public enum eTabStripAlignment { Left }
     public enum eButtonColor { Office2007WithBackground, OrangeWithBackground }
 
     public class ColorEx

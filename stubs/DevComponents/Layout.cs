@@ -9,10 +9,10 @@ using System.Windows.Forms;
 namespace DevComponents.DotNetBar.Layout
 {
     public enum eLayoutSizeType { Absolute, Percent }
-    public enum eTextAlignment { Default, Left, Center, Right, Far }
+    public enum eTextAlignment { Default, Center, Right, Far }
     public enum eTextLineAlignment { Default, Top, Near, Center, Middle, Far }
-    public enum eLayoutPosition { Default, Top, Left, Right }
-    public enum eGroupAppearance { None, Panel, FlatRight, Flow }
+    public enum eLayoutPosition { Default, Left, Right }
+    public enum eGroupAppearance { Panel, FlatRight, Flow }
 
     public class Background
     {
