@@ -69,7 +69,6 @@ namespace EntrustStamp
                 BottomMargin = 10,
                 ElementWidth = 128,
                 ElementInterval = 10,
-                ThumbnailFrameColor = Color.Gray,
                 SelectedThumbnailFrameColor = Color.FromArgb(160, 46, 46),
             };
             Controls.AddRange(new Control[] { newStampButton, deleteStampButton, randomPasteCheckBox, registerdStampsCanvas });

@@ -38,10 +38,6 @@ namespace EntrustStamp.Tests
             Up(canvas, x1, y1);
         }
 
-        public static void Key(Control canvas, Keys key) =>
-            canvas.GetType().GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(canvas, new object[] { new KeyEventArgs(key) });
-
         static void send(Control canvas, string handler, MouseEventArgs e, int x, int y)
         {
             if (canvas.IsHandleCreated)
