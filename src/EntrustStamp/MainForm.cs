@@ -80,7 +80,7 @@ namespace EntrustStamp
             //タスクトレイ
             var trayMenu = new ContextMenuStrip();
             trayMenu.Items.Add("開く", null, (o, e) => { normalize(); });
-            trayMenu.Items.Add("終了", null, (o, e) => { Application.Exit(); });
+            trayMenu.Items.Add("終了", null, (o, e) => { notifyIcon.Visible = false; Application.Exit(); });
             notifyIcon = new NotifyIcon { Icon = Icon, Text = Text, ContextMenuStrip = trayMenu, Visible = true };
             notifyIcon.MouseClick += (o, e) => { if (e.Button == MouseButtons.Left) normalize(); };
             FormClosed += (o, e) => { notifyIcon.Visible = false; };

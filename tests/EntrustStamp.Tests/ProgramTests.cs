@@ -57,7 +57,7 @@ namespace EntrustStamp.Tests
         }
 
         [Fact]
-        public void MinimisingHidesToTheTrayAndTheNormalizeMessageBringsItBack()
+        public void MinimisingHidesToTheTrayTheNormalizeMessageBringsItBackAndQuittingTakesTheIconAway()
         {
             using (var form = NewMainForm())
             {
@@ -72,6 +72,11 @@ namespace EntrustStamp.Tests
                 Pump(() => false);
                 Assert.True(form.Visible);
                 Assert.Equal(FormWindowState.Normal, form.WindowState);
+
+                // The tray menu's 終了 takes the icon away, or its finalizer fails after the display is gone.
+                var trayIcon = Field<NotifyIcon>(form, "notifyIcon");
+                trayIcon.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "終了").PerformClick();
+                Assert.False(trayIcon.Visible);
             }
         }
 
