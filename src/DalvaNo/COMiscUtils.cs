@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Management;
+using System.Numerics;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -51,7 +52,7 @@ namespace DalvaNo
                 }
 
                 string numString = baseName.Substring(underScoreIndex + 1);
-                int num = int.Parse(numString);
+                BigInteger num = BigInteger.Parse(numString);
                 num++;
 
                 string format = "{0:D" + numString.Length.ToString() + "}";
@@ -302,7 +303,7 @@ namespace DalvaNo
         {
             Uri baseUri = new Uri(basePath);
             Uri target = new Uri(absPath);
-            return baseUri.MakeRelativeUri(target).ToString().Replace("/", "\\");
+            return Uri.UnescapeDataString(baseUri.MakeRelativeUri(target).ToString()).Replace("/", "\\");
         }
         public static string RelativePathToAbsolutePath(string basePath, string relativePath)
         {
@@ -352,7 +353,7 @@ namespace DalvaNo
 
         public static byte[] EncryptData(byte[] source, int sourceLength, string password)
         {
-            RijndaelManaged rm = new RijndaelManaged();
+            using RijndaelManaged rm = new RijndaelManaged();
             byte[] key;
             byte[] iv;
             GenerateKeyFromPassword(password, rm.KeySize, out key, rm.BlockSize, out iv);
@@ -360,17 +361,15 @@ namespace DalvaNo
             rm.Key = key;
             rm.IV = iv;
 
-            ICryptoTransform encryptor = rm.CreateEncryptor();
+            using ICryptoTransform encryptor = rm.CreateEncryptor();
             byte[] outputData = encryptor.TransformFinalBlock(source, 0, sourceLength);
-
-            encryptor.Dispose();
 
             return outputData;
         }
 
         public static void EncryptData(Stream srcStream, Stream dstStream, string password)
         {
-            RijndaelManaged rm = new RijndaelManaged();
+            using RijndaelManaged rm = new RijndaelManaged();
             byte[] key;
             byte[] iv;
             GenerateKeyFromPassword(password, rm.KeySize, out key, rm.BlockSize, out iv);
@@ -378,18 +377,17 @@ namespace DalvaNo
             rm.Key = key;
             rm.IV = iv;
 
-            ICryptoTransform encryptor = rm.CreateEncryptor();
+            using ICryptoTransform encryptor = rm.CreateEncryptor();
 
             using (CryptoStream cs = new CryptoStream(srcStream, encryptor, CryptoStreamMode.Read))
             {
                 cs.CopyTo(dstStream);
             }
-            encryptor.Dispose();
         }
 
         public static byte[] DecryptData(byte[] source, int sourceLength, string password)
         {
-            RijndaelManaged rm = new RijndaelManaged();
+            using RijndaelManaged rm = new RijndaelManaged();
 
             byte[] key;
             byte[] iv;
@@ -398,17 +396,16 @@ namespace DalvaNo
             rm.Key = key;
             rm.IV = iv;
 
-            ICryptoTransform decryptor = rm.CreateDecryptor();
+            using ICryptoTransform decryptor = rm.CreateDecryptor();
 
             byte[] deciphered = decryptor.TransformFinalBlock(source, 0, sourceLength);
 
-            decryptor.Dispose();
             return deciphered;
         }
 
         public static void DecryptData(Stream srcStream, Stream dstStream, string password)
         {
-            RijndaelManaged rm = new RijndaelManaged();
+            using RijndaelManaged rm = new RijndaelManaged();
 
             byte[] key;
             byte[] iv;
@@ -417,17 +414,16 @@ namespace DalvaNo
             rm.Key = key;
             rm.IV = iv;
 
-            ICryptoTransform decryptor = rm.CreateDecryptor();
+            using ICryptoTransform decryptor = rm.CreateDecryptor();
             using (CryptoStream cs = new CryptoStream(srcStream, decryptor, CryptoStreamMode.Read))
             {
                 cs.CopyTo(dstStream);
             }
-            decryptor.Dispose();
         }
 
         public static string EncryptString(string sourceString, string password)
         {
-            RijndaelManaged rm = new RijndaelManaged();
+            using RijndaelManaged rm = new RijndaelManaged();
             byte[] key;
             byte[] iv;
             GenerateKeyFromPassword(password, rm.KeySize, out key, rm.BlockSize, out iv);
@@ -436,16 +432,15 @@ namespace DalvaNo
             rm.IV = iv;
 
             byte[] source = Encoding.UTF8.GetBytes(sourceString);
-            ICryptoTransform encryptor = rm.CreateEncryptor();
+            using ICryptoTransform encryptor = rm.CreateEncryptor();
             byte[] dest = encryptor.TransformFinalBlock(source, 0, source.Length);
 
-            encryptor.Dispose();
             return Convert.ToBase64String(dest);
         }
 
         public static string DecryptString(string sourceString, string password)
         {
-            RijndaelManaged rm = new RijndaelManaged();
+            using RijndaelManaged rm = new RijndaelManaged();
             byte[] key;
             byte[] iv;
             GenerateKeyFromPassword(password, rm.KeySize, out key, rm.BlockSize, out iv);
@@ -454,10 +449,9 @@ namespace DalvaNo
             rm.IV = iv;
 
             byte[] source = Convert.FromBase64String(sourceString);
-            ICryptoTransform decryptor = rm.CreateDecryptor();
+            using ICryptoTransform decryptor = rm.CreateDecryptor();
             byte[] dest = decryptor.TransformFinalBlock(source, 0, source.Length);
 
-            decryptor.Dispose();
             return UTF8Encoding.UTF8.GetString(dest);
         }
 
@@ -465,7 +459,7 @@ namespace DalvaNo
         {
             byte[] salt = Encoding.UTF8.GetBytes("saltは必ず8バイト以上らしい");
 
-            Rfc2898DeriveBytes rdb = new Rfc2898DeriveBytes(password, salt);
+            using Rfc2898DeriveBytes rdb = new Rfc2898DeriveBytes(password, salt);
             rdb.IterationCount = 1001;
             key = rdb.GetBytes(keySize / 8);
             iv = rdb.GetBytes(blockSize / 8);

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using DalvaNo;
 using DalvaNo.COMath;
@@ -30,7 +33,7 @@ namespace EntrustStamp.Tests
         [Fact]
         public void SelectToolSelectsAClickedElementAndMovesItByDragging()
         {
-            var canvas = selectCanvas(out _);
+            var canvas = selectCanvas(out var tool);
             var square = Square(50, 50, 40);
             canvas.DrawElements.Add(square);
             var selchanges = new List<CODrawElement>();
@@ -47,6 +50,20 @@ namespace EntrustStamp.Tests
             Assert.Equal(30, square.Matrix.OffsetX, 3);
             Assert.Equal(20, square.Matrix.OffsetY, 3);
             Assert.Same(square, Assert.Single(moved.Elements));
+
+            // Without rectangle selection a click on nothing only clears, and the next event
+            // reports only what that click changed.
+            tool.UseRectSelect = false;
+            var other = Square(150, 50, 40);
+            canvas.DrawElements.Add(other);
+            var reported = new List<CODrawElement[]>();
+            canvas.SelchangeElements += (o, e) => reported.Add(e.Elements.ToArray());
+            Down(canvas, 300, 300);
+            Up(canvas, 300, 300);
+            Down(canvas, 160, 60);
+            Up(canvas, 160, 60);
+            Assert.Equal(new[] { square }, reported[0]);
+            Assert.Equal(new[] { other }, reported[1]);
         }
 
         [Fact]
@@ -90,7 +107,7 @@ namespace EntrustStamp.Tests
         [Fact]
         public void ZoomAndScrollMapClientPointsToLogicalOnesForHitTesting()
         {
-            var canvas = selectCanvas(out _);
+            var canvas = selectCanvas(out var tool);
             canvas.ZoomFactor = new CO2DVector(2, 2);
             var square = Square(50, 50, 40);
             canvas.DrawElements.Add(square);
@@ -105,6 +122,16 @@ namespace EntrustStamp.Tests
             Down(canvas, 120, 120);
             Up(canvas, 120, 120);
             Assert.True(square.IsSelected);
+
+            // A moved group snaps its box centre (100, 70) to another element's origin (0, 0),
+            // in logical units at this zoom.
+            tool.UseGuide = true;
+            var second = Square(110, 50, 40);
+            canvas.DrawElements.AddRange(new[] { second, Square(400, 400, 20) });
+            second.Select(true);
+            Drag(canvas, 120, 120, 120 - 198, 120 - 138);
+            Assert.Equal(-100, square.Matrix.OffsetX, 3);
+            Assert.Equal(-70, second.Matrix.OffsetY, 3);
         }
 
         [Fact]
@@ -275,6 +302,9 @@ namespace EntrustStamp.Tests
             Assert.Equal(90, knob.Degree, 2);
             knob.SetUVFromDegree(225);
             Assert.Equal(225, knob.Degree, 2);
+            var reversed = new COCircleAreaControl { Size = new Size(102, 102), ReverseRotation = true };
+            reversed.SetUVFromDegree(30);
+            Assert.Equal(30, reversed.Degree, 2);
 
             knob.SetUVFromDegree(0);
             var changes = new List<PointF>();
@@ -323,6 +353,13 @@ namespace EntrustStamp.Tests
             Assert.False(processor.IsModified());
             Assert.Equal(new[] { "do a", "do b", "undo b", "do b" }, log);
             Assert.Equal(4, updates);
+
+            // A new command after undoing past the saved state cuts that state off for good.
+            processor.Undo();
+            processor.Undo();
+            processor.Submit(command("c"));
+            processor.Undo();
+            Assert.True(processor.IsModified());
         }
 
         [Fact]
@@ -399,6 +436,7 @@ namespace EntrustStamp.Tests
             Assert.Equal("seal_0", COMiscUtils.GenerateUniqueString("seal"));
             Assert.Equal("seal_010", COMiscUtils.GenerateUniqueString("seal_009"));
             Assert.Equal("seal_x_0", COMiscUtils.GenerateUniqueString("seal_x"));
+            Assert.Equal("seal_20261214111333", COMiscUtils.GenerateUniqueString("seal_20261214111332"));
             var taken = new HashSet<string> { "seal", "seal_0", "seal_1" };
             Assert.Equal("seal_2", COMiscUtils.GenerateUniqueString("seal", taken.Contains));
 
@@ -484,6 +522,7 @@ namespace EntrustStamp.Tests
             Assert.Equal(new PointF(6, 8), (PointF)(a * 2));
             Assert.Equal(new PointF(1.5f, 2), (PointF)(a / 2));
             Assert.Equal(new PointF(-3, -4), (PointF)(-a));
+            Assert.Contains(new CO2DVector(3, 4), new HashSet<CO2DVector> { a });
 
             var matrix = new Matrix();
             matrix.Translate(10, 20);
@@ -505,6 +544,33 @@ namespace EntrustStamp.Tests
             Assert.Equal(-1f, COMathUtils.Min(3f, 9f, -1f));
             Assert.True(COMathUtils.NearlyEqual(1.0, 1.0005, 0.001));
             Assert.False(COMathUtils.NearlyEqual(1.0, 1.01, 0.001));
+            Assert.True(COMathUtils.NearlyEqual(0.1 + 0.2, 0.3));
+
+            // A mirrored matrix and a quarter turn back, where the cosine is negative or zero,
+            // decompose like any other.
+            COMathUtils.DecomposeMatrix(new Matrix(-2, 0, 0, 3, 0, 0), out _, out degree, out _, out scale);
+            Assert.Equal(180, degree, 3);
+            Assert.Equal(2, scale.X, 3);
+            Assert.Equal(-3, scale.Y, 3);
+            new CODrawElement { Matrix = new Matrix(0, -2, 3, 0, 0, 0) }.DecomposeMatrix(out _, out float elementDegree, out float elementShear, out CO2DVector elementScale);
+            Assert.Equal(-90, elementDegree, 3);
+            Assert.Equal(0, elementShear, 3);
+            Assert.Equal(2, elementScale.X, 3);
+            Assert.Equal(3, elementScale.Y, 3);
+
+            // The property grid's text reads back under a culture with decimal commas.
+            var converter = TypeDescriptor.GetConverter(typeof(CO2DVector));
+            Assert.False(converter.CanConvertTo(typeof(CO2DVector)));
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new CO2DVector(1.5, -2.25), converter.ConvertFromString(converter.ConvertToString(new CO2DVector(1.5, -2.25))));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

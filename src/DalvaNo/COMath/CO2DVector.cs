@@ -13,7 +13,7 @@ namespace DalvaNo.COMath
         {
             public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
             {
-                if (destinationType == typeof(CO2DVector))
+                if (destinationType == typeof(string))
                 {
                     return true;
                 }
@@ -24,7 +24,7 @@ namespace DalvaNo.COMath
                 if (destinationType == typeof(string) && value is CO2DVector)
                 {
                     CO2DVector point = (CO2DVector)value;
-                    return point.X.ToString() + "," + point.Y.ToString();
+                    return point.X.ToString(CultureInfo.InvariantCulture) + "," + point.Y.ToString(CultureInfo.InvariantCulture);
                 }
                 return base.ConvertTo(context, culture, value, destinationType);
             }
@@ -42,7 +42,7 @@ namespace DalvaNo.COMath
                 if (value is string)
                 {
                     string[] v = ((string)value).ToString().Split(new char[] { ',' }, 2);
-                    return new CO2DVector() { X = double.Parse(v[0]), Y = double.Parse(v[1]) };
+                    return new CO2DVector() { X = double.Parse(v[0], CultureInfo.InvariantCulture), Y = double.Parse(v[1], CultureInfo.InvariantCulture) };
                 }
                 return base.ConvertFrom(context, culture, value);
             }
@@ -136,7 +136,7 @@ namespace DalvaNo.COMath
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return x.GetHashCode() ^ y.GetHashCode();
         }
 
         public double X

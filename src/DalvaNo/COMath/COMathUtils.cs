@@ -75,15 +75,15 @@ namespace DalvaNo.COMath
             return new RectangleF(left, top, right - left, bottom - top);
         }
 
-        public static bool NearlyEqual(double value0, double value1, double epsilon = double.Epsilon)
+        public static bool NearlyEqual(double value0, double value1, double epsilon = 0.001)
         {
             return Math.Abs(value0 - value1) < epsilon;
         }
-        public static bool NearlyEqual(float value0, float value1, float epsilon = float.Epsilon)
+        public static bool NearlyEqual(float value0, float value1, float epsilon = 0.001f)
         {
             return Math.Abs(value0 - value1) < epsilon;
         }
-        public static bool NealyEqualVector(CO2DVector vec0, CO2DVector vec1, double epsilon = double.Epsilon)
+        public static bool NealyEqualVector(CO2DVector vec0, CO2DVector vec1, double epsilon = 0.001)
         {
             return Math.Abs(vec0.X - vec1.X) < epsilon && Math.Abs(vec0.Y - vec1.Y) < epsilon;
         }
@@ -98,12 +98,12 @@ namespace DalvaNo.COMath
             // X軸スケール成分
             double cosValue = Math.Cos(rotateRadian);
             double sinValue = Math.Sin(rotateRadian);
-            double xScale = (cosValue > sinValue ? matrix.Elements[0] / cosValue : matrix.Elements[1] / sinValue);
+            double xScale = (Math.Abs(cosValue) > Math.Abs(sinValue) ? matrix.Elements[0] / cosValue : matrix.Elements[1] / sinValue);
             // Y軸スケール成分
             double yScale = (matrix.Elements[0] * matrix.Elements[3] - matrix.Elements[1] * matrix.Elements[2]) / xScale;
             scale = new CO2DVector((float)xScale, (float)yScale);
             // X軸せん断成分
-            shearX = (cosValue > sinValue ? (matrix.Elements[2] / yScale + sinValue) / cosValue : (matrix.Elements[3] / yScale - cosValue) / sinValue);
+            shearX = (Math.Abs(cosValue) > Math.Abs(sinValue) ? (matrix.Elements[2] / yScale + sinValue) / cosValue : (matrix.Elements[3] / yScale - cosValue) / sinValue);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace DalvaNo.System
                     commands.RemoveRange(currentPointer, commands.Count - currentPointer);
                     if (dirtyPoint > currentPointer)
                     {
-                        dirtyPoint = 0;
+                        dirtyPoint = -1;
                     }
                 }
                 commands.Add(command);

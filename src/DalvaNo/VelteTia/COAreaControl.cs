@@ -209,26 +209,37 @@ namespace DalvaNo.VelteTia
                 // The knob is drawn centred on its own origin, so the element's translation is the
                 // knob centre. The same shape is used for plain, moving and selected painting.
                 RectangleF knobRect = new RectangleF(-KnobEdge / 2, -KnobEdge / 2, KnobEdge, KnobEdge);
-                g.FillEllipse(new SolidBrush(KnobColor), knobRect);
+                using (SolidBrush knobBrush = new SolidBrush(KnobColor))
+                {
+                    g.FillEllipse(knobBrush, knobRect);
+                }
             };
             KnobDrawElement.MovingPaintProcess = g =>
             {
                 RectangleF knobRect = new RectangleF(-KnobEdge / 2, -KnobEdge / 2, KnobEdge, KnobEdge);
-                g.FillEllipse(new SolidBrush(KnobColor), knobRect);
+                using (SolidBrush knobBrush = new SolidBrush(KnobColor))
+                {
+                    g.FillEllipse(knobBrush, knobRect);
+                }
             };
             KnobDrawElement.SelectPaintProcess = g =>
             {
                 RectangleF knobRect = new RectangleF(-KnobEdge / 2, -KnobEdge / 2, KnobEdge, KnobEdge);
-                g.FillEllipse(new SolidBrush(KnobColor), knobRect);
+                using (SolidBrush knobBrush = new SolidBrush(KnobColor))
+                {
+                    g.FillEllipse(knobBrush, knobRect);
+                }
             };
             KnobDrawElement.GetRegionProcess = () =>
             {
-                GraphicsPath gp = new GraphicsPath();
-                // The hit region matches the drawn circle, so only a click inside the knob starts
-                // a drag.
-                gp.AddEllipse(new RectangleF(-KnobEdge / 2, -KnobEdge / 2, KnobEdge, KnobEdge));
+                using (GraphicsPath gp = new GraphicsPath())
+                {
+                    // The hit region matches the drawn circle, so only a click inside the knob
+                    // starts a drag.
+                    gp.AddEllipse(new RectangleF(-KnobEdge / 2, -KnobEdge / 2, KnobEdge, KnobEdge));
 
-                return new Region(gp);
+                    return new Region(gp);
+                }
             };
 
 

@@ -96,8 +96,8 @@ namespace DalvaNo.VelteTia
             get
             {
                 float b = ReverseRotation ? -1.0f : 1.0f;
-                double r = Math.Atan2(uv.Y, b * uv.X);
-                r += OffsetDegree * 2.0 * Math.PI / 360;
+                double r = Math.Atan2(b * uv.Y, uv.X);
+                r += b * OffsetDegree * 2.0 * Math.PI / 360;
                 // The result is reported clockwise on screen, since screen Y grows downward. It
                 // lies in the range 0..2π, and a zero angle maps to 2π rather than 0.
                 return (float)(r < 0 ? -r : (2.0 * Math.PI - r));
@@ -164,9 +164,15 @@ namespace DalvaNo.VelteTia
             Graphics grfx = e.Graphics;
             grfx.SmoothingMode = SmoothingMode;
 
-            grfx.FillEllipse(new SolidBrush(AreaColor), areaRect);
+            using (SolidBrush areaBrush = new SolidBrush(AreaColor))
+            {
+                grfx.FillEllipse(areaBrush, areaRect);
+            }
             // The ellipse fills areaRect, which is always square, so it is a circle.
-            grfx.DrawEllipse(new Pen(BorderColor, BorderWidth), areaRect);
+            using (Pen borderPen = new Pen(BorderColor, BorderWidth))
+            {
+                grfx.DrawEllipse(borderPen, areaRect);
+            }
 
             base.OnPaint(e);
         }

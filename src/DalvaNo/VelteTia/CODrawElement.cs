@@ -274,15 +274,15 @@ namespace DalvaNo.VelteTia
             double cosTheta = Math.Cos(radian);
             double sinTheta = Math.Sin(radian);
 
-            // The larger of cos or sin is divided by, to avoid dividing by a value near zero at
-            // angles near ±90°.
-            double scaleX = (cosTheta > sinTheta) ? Matrix.Elements[0] / cosTheta : Matrix.Elements[1] / sinTheta;
+            // The larger in size of cos or sin is divided by, to avoid dividing by a value near
+            // zero at angles near ±90° or 180°.
+            double scaleX = (Math.Abs(cosTheta) > Math.Abs(sinTheta)) ? Matrix.Elements[0] / cosTheta : Matrix.Elements[1] / sinTheta;
             // The determinant divided by scaleX gives scaleY. A matrix with zero scale makes later
             // divisions produce infinity or NaN.
             double scaleY = (Matrix.Elements[0] * Matrix.Elements[3] - Matrix.Elements[1] * Matrix.Elements[2]) / scaleX;
             scale = new CO2DVector((float)scaleX, (float)scaleY);
 
-            shearX = (cosTheta > sinTheta) ?
+            shearX = (Math.Abs(cosTheta) > Math.Abs(sinTheta)) ?
                 (float)((Matrix.Elements[2] / scaleY + sinTheta) / cosTheta) : (float)((Matrix.Elements[3] / scaleY - cosTheta) / sinTheta);
         }
 
@@ -411,6 +411,7 @@ namespace DalvaNo.VelteTia
 
             if (GetRegionProcess != null)
             {
+                region.Dispose();
                 region = GetRegionProcess();
                 // The region is built in local space, like the painting, and is moved here into
                 // the element's placement.

@@ -111,10 +111,13 @@ namespace DalvaNo.VelteTia {
                     drawingBackRect.Offset(1, 1);
 
                     Matrix backup = g.Transform;
-                    g.Transform = new Matrix();
+                    g.ResetTransform();
                     g.DrawRectangle(backColor, drawingBackRect);
                     g.DrawRectangle(drawPen, drawingRect);
                     g.Transform = backup;
+                    backup.Dispose();
+                    drawPen.Dispose();
+                    backColor.Dispose();
                 }
             }
         }
@@ -203,7 +206,7 @@ namespace DalvaNo.VelteTia {
             }
 
             Matrix backup = g.Transform;
-            g.Transform = new Matrix();
+            g.ResetTransform();
             if (logicalVertices.Count > 1) {
                 g.DrawPolygon(backColor, drawPts);
                 g.DrawPolygon(drawPen01, drawPts);
@@ -218,6 +221,11 @@ namespace DalvaNo.VelteTia {
             g.DrawLine(drawPen02, drawPts[0], mosPt);
 
             g.Transform = backup;
+            backup.Dispose();
+            wm.Dispose();
+            drawPen01.Dispose();
+            drawPen02.Dispose();
+            backColor.Dispose();
         }
 
         /// <summary>
@@ -278,10 +286,13 @@ namespace DalvaNo.VelteTia {
                     drawingBackRect.Offset(1, 1);
 
                     Matrix backup = g.Transform;
-                    g.Transform = new Matrix();
+                    g.ResetTransform();
                     g.DrawEllipse(backColor, drawingBackRect);
                     g.DrawEllipse(drawPen, drawingRect);
                     g.Transform = backup;
+                    backup.Dispose();
+                    drawPen.Dispose();
+                    backColor.Dispose();
                 }
             }
         }
@@ -430,7 +441,7 @@ namespace DalvaNo.VelteTia {
 
                     float angle = getAngleFrom(new CO2DVector(0, -1), diff, false);
                     Matrix backupM = g.Transform;
-                    g.Transform = new Matrix();
+                    g.ResetTransform();
                     // Rotates about the centre in screen space, so the preview matches the angle
                     // sent on mouse up.
                     g.TranslateTransform((float)center.X, (float)center.Y);
@@ -439,6 +450,9 @@ namespace DalvaNo.VelteTia {
                     g.DrawPolygon(drawPen, CO2DVector.DimensionConvert(vertices));
                     g.DrawPolygon(backColor, CO2DVector.DimensionConvert(vertices2));
                     g.Transform = backupM;
+                    backupM.Dispose();
+                    drawPen.Dispose();
+                    backColor.Dispose();
                 }
             }
         }

@@ -96,7 +96,7 @@ namespace DalvaNo.VelteTia
                 var brush2 = new Pen(cogcSender.CreateToolBackgroundColor,
                     3.0f);
                 Matrix org = e.Graphics.Transform;
-                e.Graphics.Transform = new Matrix();
+                e.Graphics.ResetTransform();
                 // A 3-pixel background-colored stroke goes under the 1-pixel tool-colored line, so
                 // the preview stays visible on any fill.
                 e.Graphics.DrawLine(brush2, ptScreen0, ptScreen1);
@@ -104,6 +104,10 @@ namespace DalvaNo.VelteTia
                 // The caller's transform is restored because OnPaint draws the tool preview while
                 // its world matrix is still set.
                 e.Graphics.Transform = org;
+                org.Dispose();
+                matrixWorld.Dispose();
+                brush.Dispose();
+                brush2.Dispose();
             }
 
             return;

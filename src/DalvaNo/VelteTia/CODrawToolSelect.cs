@@ -512,10 +512,13 @@ namespace DalvaNo.VelteTia
             GraphicsPath controlPath = new GraphicsPath();
             controlPath.AddEllipse(controlRect);
             Region controlRegion = new Region(controlPath);
+            controlPath.Dispose();
 
             //マウスの位置が判定用リージョンの中に含まれるかどうかを判定
             Point location = canvas.PointToClient(Control.MousePosition);
-            return controlRegion.IsVisible(location);
+            bool isHit = controlRegion.IsVisible(location);
+            controlRegion.Dispose();
+            return isHit;
         }
         /// <summary>
         /// Canvasの Controller の Click 判定
@@ -1035,6 +1038,7 @@ namespace DalvaNo.VelteTia
                         canvas.ThrowSelchangeElementsEvent(canvas, new CODrawElementsEventArgs(selchangedElements));
                     }
                 }
+                selchangedElements.Clear();
             }
 
             //通常モードに戻す
@@ -1338,7 +1342,7 @@ namespace DalvaNo.VelteTia
                 }
 
                 // Canvasのワールド行列は適用しない
-                grfx.Transform = new Matrix();
+                grfx.ResetTransform();
 
                 //選択枠を描く
                 Pen borderPen = new Pen(canvas.SelectedItemFrameColor);
@@ -1348,6 +1352,7 @@ namespace DalvaNo.VelteTia
                     (PointF)pt[(int)ControllerType.BottomRightScale],
                     (PointF)pt[(int)ControllerType.BottomLeftScale],
                 });
+                borderPen.Dispose();
 
                 if (UseRotateController)
                 {
@@ -1432,7 +1437,12 @@ namespace DalvaNo.VelteTia
                         grfx.DrawLines(borderPen2, arc2);
                         grfx.DrawBeziers(borderPen2, bezier1);
                         grfx.DrawBeziers(borderPen2, bezier2);
+                        gp.Dispose();
                     }
+                    borderPen2.Dispose();
+                    borderBrush2.Dispose();
+                    backgroundPen2.Dispose();
+                    backgroundBrush2.Dispose();
                 }
                 else
                 {
@@ -1477,7 +1487,7 @@ namespace DalvaNo.VelteTia
                 {
                     int n = (int)ControllerType.Center;
 
-                    grfx.Transform = new Matrix();
+                    grfx.ResetTransform();
 
                     Pen borderPen2 = new Pen(colorFront[(int)ControllerTheme, n]);
                     Pen backgroundPen2 = new Pen(colorBack[(int)ControllerTheme, n]);
@@ -1488,6 +1498,7 @@ namespace DalvaNo.VelteTia
                         Matrix elematrix = canvas.GetWorldMatrix();
                         elematrix.Multiply(element.Matrix);
                         pt2 = elematrix * new CO2DVector();
+                        elematrix.Dispose();
 
                         // 中心座標操作中はドラッグ分の移動量加える
                         if (SelectMode == SelectModeType.Anchor)
@@ -1546,9 +1557,13 @@ namespace DalvaNo.VelteTia
                         grfx.DrawLine(borderPen2, (PointF)(pt2 + new CO2DVector(-1, 0)), (PointF)(pt2 + new CO2DVector(1, 0)));
                         grfx.DrawLine(borderPen2, (PointF)(pt2 + new CO2DVector(0, -1)), (PointF)(pt2 + new CO2DVector(0, 1)));
                     }
+                    borderPen2.Dispose();
+                    backgroundPen2.Dispose();
+                    borderBrush2.Dispose();
                 }
                 // Restores the caller's transform, which the handle drawing replaced.
                 grfx.Transform = currentMatrix;
+                currentMatrix.Dispose();
             }, true);
         }
         /// <summary>
@@ -1560,7 +1575,7 @@ namespace DalvaNo.VelteTia
         private void drawScalingController(Graphics grfx, ControllerType kind, CO2DVector[] pt, Color[,] colorFront, Color[,] colorBack)
         {
             int n = (int)kind;
-            grfx.Transform = new Matrix();
+            grfx.ResetTransform();
             Pen borderPen2 = new Pen(colorFront[(int)ControllerTheme, n]);
             Brush borderBrush2 = new SolidBrush(colorFront[(int)ControllerTheme, n]);
             Pen backgroundPen2 = new Pen(colorBack[(int)ControllerTheme, n]);
@@ -1615,7 +1630,12 @@ namespace DalvaNo.VelteTia
                 grfx.FillPath(backgroundBrush2, gp);
                 borderPen2.Width = 1.2f;
                 grfx.DrawPolygon(borderPen2, arrow1);
+                gp.Dispose();
             }
+            borderPen2.Dispose();
+            borderBrush2.Dispose();
+            backgroundPen2.Dispose();
+            backgroundBrush2.Dispose();
         }
         /// <summary>
         /// 変形コントローラの描画
@@ -1626,7 +1646,7 @@ namespace DalvaNo.VelteTia
         private void drawShearingController(Graphics grfx, ControllerType kind, CO2DVector[] pt, Color[,] colorFront, Color[,] colorBack)
         {
             int n = (int)kind;
-            grfx.Transform = new Matrix();
+            grfx.ResetTransform();
             Pen borderPen2 = new Pen(colorFront[(int)ControllerTheme, n]);
             Brush borderBrush2 = new SolidBrush(colorFront[(int)ControllerTheme, n]);
             Pen backgroundPen2 = new Pen(colorBack[(int)ControllerTheme, n]);
@@ -1697,6 +1717,10 @@ namespace DalvaNo.VelteTia
                 grfx.DrawPolygon(borderPen2, arrow1);
                 grfx.DrawPolygon(borderPen2, arrow2);
             }
+            borderPen2.Dispose();
+            borderBrush2.Dispose();
+            backgroundPen2.Dispose();
+            backgroundBrush2.Dispose();
         }
 
         /// <summary>
@@ -1807,9 +1831,9 @@ namespace DalvaNo.VelteTia
             maxX = Math.Max(Math.Max(Math.Max(tl.X, tr.X), br.X), bl.X);
             minY = Math.Min(Math.Min(Math.Min(tl.Y, tr.Y), br.Y), bl.Y);
             maxY = Math.Max(Math.Max(Math.Max(tl.Y, tr.Y), br.Y), bl.Y);
-            // The reference point is the element's origin, or for a group the box center mapped
-            // back to logical coordinates.
-            translatePoint = element != null ? element.Matrix * new CO2DVector() : canvas.GetInversedWorldMatrix() * pts[(int)ControllerType.Center];
+            // The reference point is the element's origin, or for a group the box center, which
+            // the guide search already gets in logical coordinates.
+            translatePoint = element != null ? element.Matrix * new CO2DVector() : pts[(int)ControllerType.Center];
         }
 
         /// <summary>
@@ -1977,8 +2001,9 @@ namespace DalvaNo.VelteTia
                 {
                     // Snaps to 45-degree steps by rounding to the nearer multiple. For example,
                     // 100 degrees leaves a remainder of 10 and becomes 90, while 120 degrees
-                    // leaves 30, which is over 22, and becomes 135.
-                    int round = ((int)Math.Round(rotateDegree)) % 45;
+                    // leaves 30, which is over 22, and becomes 135. A negative angle such as -30
+                    // leaves 15 and becomes -45.
+                    int round = (((int)Math.Round(rotateDegree)) % 45 + 45) % 45;
                     if (round > 22)
                     {
                         rotateDegree = (int)Math.Round(rotateDegree) - round + 45;

@@ -217,7 +217,7 @@ namespace DalvaNo.VelteTia {
             Matrix preMatrix = g.Transform;
             // Vertices are already screen coordinates, so the canvas transform is cleared and then
             // restored at the end.
-            g.Transform = new Matrix();
+            g.ResetTransform();
 
             Pen drawPen = new Pen(Color.White, 2);
             Pen backPen = new Pen(Color.Orange);
@@ -258,6 +258,9 @@ namespace DalvaNo.VelteTia {
                     g.DrawPath(finalDrawPen, finalGPath);
                     g.DrawPath(finalBackPen, finalGPath);
                 }
+                finalGPath.Dispose();
+                finalDrawPen.Dispose();
+                finalBackPen.Dispose();
             }
 
             GraphicsPath gPath = new GraphicsPath();
@@ -316,6 +319,13 @@ namespace DalvaNo.VelteTia {
 
             // 恢復 canvas 的原本 matrix
             g.Transform = preMatrix;
+            preMatrix.Dispose();
+            gPath.Dispose();
+            drawPen.Dispose();
+            backPen.Dispose();
+            fillBrush.Dispose();
+            blackPen.Dispose();
+            hittedPen.Dispose();
         }
 
 

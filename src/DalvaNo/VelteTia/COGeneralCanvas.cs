@@ -570,7 +570,10 @@ namespace DalvaNo.VelteTia
             Matrix worldMatrixPrev = g.Transform;
             // Elements draw in logical coordinates under the world matrix. The tool preview is
             // drawn after them so it appears on top.
-            g.Transform = GetWorldMatrix();
+            using (Matrix worldMatrix = GetWorldMatrix())
+            {
+                g.Transform = worldMatrix;
+            }
 
             // 描画要素を描画
             drawElements.ForEach((de) =>
@@ -588,6 +591,7 @@ namespace DalvaNo.VelteTia
             g.SmoothingMode = smoothingModePrev;
             g.TextRenderingHint = textRenderingHintPrev;
             g.Transform = worldMatrixPrev;
+            worldMatrixPrev.Dispose();
         }
 
         /// <summary>
@@ -749,13 +753,15 @@ namespace DalvaNo.VelteTia
                 && (ModifierKeys & Keys.Alt) == Keys.Alt
                 && currentDrawTool != null)
             {
-                // The low word of LParam holds x and the high word holds y. The high word of
-                // WParam holds the signed wheel delta, for example 120 per notch. These
-                // coordinates are screen coordinates, not client ones.
+                // The low word of LParam holds x and the high word holds y, both signed. The high
+                // word of WParam holds the signed wheel delta, for example 120 per notch. These
+                // coordinates are screen coordinates, so they are turned into client ones as in
+                // the other mouse events.
+                Point location = PointToClient(new Point((short)m.LParam.ToInt64(), (short)(m.LParam.ToInt64() >> 16)));
                 currentDrawTool.MouseWheel(this, new MouseEventArgs(
                     MouseButtons.None, 0,
-                    m.LParam.ToInt32() & 0xffff,
-                    m.LParam.ToInt32() >> 16, m.WParam.ToInt32() >> 16));
+                    location.X,
+                    location.Y, (short)(m.WParam.ToInt64() >> 16)));
             }
             else
             {

@@ -33,8 +33,14 @@ namespace DalvaNo.VelteTia
             grfx.SmoothingMode = SmoothingMode;
 
             // The area is drawn before base.OnPaint so the knob is painted on top of it.
-            grfx.FillRectangle(new SolidBrush(AreaColor), areaRect);
-            grfx.DrawRectangle(new Pen(BorderColor, BorderWidth), areaRect.X, areaRect.Y, areaRect.Width, areaRect.Height);
+            using (SolidBrush areaBrush = new SolidBrush(AreaColor))
+            {
+                grfx.FillRectangle(areaBrush, areaRect);
+            }
+            using (Pen borderPen = new Pen(BorderColor, BorderWidth))
+            {
+                grfx.DrawRectangle(borderPen, areaRect.X, areaRect.Y, areaRect.Width, areaRect.Height);
+            }
 
             base.OnPaint(e);
         }
