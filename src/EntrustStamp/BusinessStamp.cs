@@ -52,11 +52,11 @@ namespace EntrustStamp
 				frameGp.StartFigure();
 
 				// RectangleF arc = LTWH
-				float arcDiameter = (float)frameCornerRadius + halfThicknessSign;
+				float arcDiameter = (float)frameCornerRadius + halfThicknessSign * 2;
 
 				// frameCornerRadius is used as the arc's bounding-box size, not a true radius.
-				// halfThicknessSign grows or shrinks it, so with thickness 4 the outer corners use
-				// 34 and the inner ones 30.
+				// Twice halfThicknessSign grows or shrinks it, so with thickness 4 the outer corners
+				// use 36 and the inner ones 28, and both arcs share one centre.
 				frameGp.AddArc(new RectangleF(6 - halfThicknessSign, 6 - halfThicknessSign, arcDiameter, arcDiameter), 180, 90);
 				frameGp.AddLine(new PointF(6 - halfThicknessSign + arcDiameter, 6 - halfThicknessSign),
 									 new PointF(250 - arcDiameter + halfThicknessSign, 6 - halfThicknessSign));
@@ -363,7 +363,7 @@ namespace EntrustStamp
 				if (attrib != null)
 				{
 					double tmp;
-					if (double.TryParse(attrib.Value, out tmp))
+					if (double.TryParse(attrib.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
 						this.frameCornerRadius = tmp;
 				}
 			}

@@ -123,8 +123,8 @@ namespace EntrustStamp {
                 case 2:
                     // Each corner arc is drawn in a d×d box, so the arc radius is d/2 and
                     // frameCornerRadius acts as the corner diameter. With 32 and a half thickness
-                    // of 2, d = 34 and the arc radius is 17.
-                    float d = (float)frameCornerRadius + halfThicknessSign;
+                    // of 2, d = 36 and the arc radius is 18, concentric with the inner arc's 14.
+                    float d = (float)frameCornerRadius + halfThicknessSign * 2;
                     gp.AddArc(new RectangleF(frameRect.Left - halfThicknessSign, frameRect.Top - halfThicknessSign, d, d), 180, 90);
                     // The straight edges run between the arc ends, so the outline stays one
                     // continuous closed figure.
@@ -291,7 +291,7 @@ namespace EntrustStamp {
             }
 
             // The middle box fills the space between the two rules.
-            RectangleF middle = frameFigure == 0 ? new RectangleF(6, stampRepMiddleEndY, 250, stampRepLastStartY - stampRepMiddleEndY) : new RectangleF(6, stampRepMiddleEndY, 244, 81.333336f);
+            RectangleF middle = frameFigure == 0 ? new RectangleF(6, stampRepMiddleEndY, 244, stampRepLastStartY - stampRepMiddleEndY) : new RectangleF(6, stampRepMiddleEndY, 244, 81.333336f);
             CODrawElement middleStampRepresentation = makeTextDrawElement(checkText(middleText, ref middle, drawElements, isRandomPaste), middle, middleFontName, isMiddleFontBold ? FontStyle.Bold : FontStyle.Regular, 100, convertFontProc, false, isRandomPaste);
             if (middleSuffix.Length > 0) {
                 float space = 10;
@@ -413,7 +413,7 @@ namespace EntrustStamp {
                 attribute = element.Attribute("frameCornerRadius");
                 if (attribute != null) {
                     double value;
-                    if (Double.TryParse(attribute.Value, out value))
+                    if (Double.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                         frameCornerRadius = value;
                 }
             }

@@ -873,8 +873,8 @@ namespace EntrustStamp
             {
 
                 //フォームの生成＋返り値の決定＋合成
-                EditStampForm eform = new EditStampForm(currentStampEntity)
-                { StartPosition = FormStartPosition.CenterScreen };
+                using (EditStampForm eform = new EditStampForm(currentStampEntity)
+                { StartPosition = FormStartPosition.CenterScreen })
                 // Transforms are applied only when the detail editor is closed with OK. Any other
                 // result leaves the entity as it was.
                 if(eform.ShowDialog() == DialogResult.OK)

@@ -234,7 +234,7 @@ namespace EntrustStamp
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).Height = 36;
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).MinSize = new System.Drawing.Size(32, 20);
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).Name = "layoutControlItem160";
-            ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).Text = "枠線幅";
+            ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).Text = "角丸半径";
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Middle;
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)(this.layoutControlItem160)).Width = 100;

@@ -51,7 +51,12 @@ namespace EntrustStamp
                 {
                     continue;
                 }
+                finally
+                {
+                    fontFamily.Dispose();
+                }
             }
+            installedFontCollection.Dispose();
 
             return;
         });

@@ -13,6 +13,9 @@ namespace EntrustStamp
         public string FontName { get; set; } = string.Empty;
         protected FontFamily fontFamily;
         protected PrivateFontCollection privateFontCollection;
+        // GDI+ reads the font data from the buffer for as long as the collection is used, so the
+        // buffer stays pinned.
+        protected GCHandle pinnedFont;
 
         public unsafe EmbeddedFont(byte[] fontBuf, string fontName, Bitmap icon, bool isSign)
         {
@@ -21,7 +24,7 @@ namespace EntrustStamp
             //指定したバイト配列のフォントを認識させるためのコード
             //フォントファミリを取得する PrivateFontCollectionは任意のフォントファイル読み込み用
             PrivateFontCollection pfc = new PrivateFontCollection();
-            GCHandle pinnedFont = GCHandle.Alloc(pfc);
+            pinnedFont = GCHandle.Alloc(fontBuf, GCHandleType.Pinned);
             fixed (byte* pFontBuf = fontBuf)
             {
                 pfc.AddMemoryFont(new IntPtr(pFontBuf), fontBuf.Length);
@@ -31,7 +34,6 @@ namespace EntrustStamp
             // one. The collection is kept with it, since the family's fonts live in it.
             fontFamily = pfc.Families[0];
             privateFontCollection = pfc;
-            pinnedFont.Free();
 
             isSignFont = isSign;
             setFontFromPfc(icon);
@@ -66,7 +68,7 @@ namespace EntrustStamp
                 // Text starts 2 pixels right of the icon's width, or 2 pixels from the left edge
                 // with no icon. The icon is drawn unscaled, so a tall icon is clipped by the
                 // bitmap height.
-                g.DrawString(FontName, font, new SolidBrush(Color.Black), (icon == null ? 0 : icon.Width) + padding.X,
+                g.DrawString(FontName, font, Brushes.Black, (icon == null ? 0 : icon.Width) + padding.X,
                     centering_y);
             }
         }
@@ -78,6 +80,7 @@ namespace EntrustStamp
         public void ChangeSize(float size)
         {
             // Only the font is replaced; the preview bitmap keeps the size it was drawn with.
+            font.Dispose();
             font = new Font(fontFamily, size);
         }
     }

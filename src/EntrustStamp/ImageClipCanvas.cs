@@ -62,7 +62,7 @@ namespace EntrustStamp
             baseImageElement.IsSelectable = false;
             baseImageElement.PaintProcess = g =>
             {
-                g.FillRectangle(new SolidBrush(Color.White), imageRect);
+                g.FillRectangle(Brushes.White, imageRect);
                 g.DrawImage(imageClipForm.OriginalImage, imageRect);
             };
             baseImageElement.GetRegionProcess = () => { return new Region(imageRect); };
@@ -178,9 +178,10 @@ namespace EntrustStamp
                 int wheelSwitch;
                 try
                 {
-                    // The high word of WParam holds the signed wheel delta. Any manual zoom turns
-                    // off the form's always-fit mode.
-                    wheelSwitch = (int)m.WParam >> 16;//正ならWheelUp 負ならWheelDown
+                    // The high word of WParam holds the signed wheel delta; a 64-bit WParam is
+                    // cut to its low 32 bits first. Any manual zoom turns off the form's
+                    // always-fit mode.
+                    wheelSwitch = (int)m.WParam.ToInt64() >> 16;//正ならWheelUp 負ならWheelDown
                 }
                 catch
                 {

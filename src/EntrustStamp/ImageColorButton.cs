@@ -153,10 +153,18 @@ namespace EntrustStamp
             RP2.AddPath(RP, true);
 
             //丸角矩形でマスク描画
-            e.Graphics.FillPath(new SolidBrush(MaskColor), RP2);
+            using (SolidBrush maskBrush = new SolidBrush(MaskColor))
+            {
+                e.Graphics.FillPath(maskBrush, RP2);
+            }
 
             //丸角矩形描画
-            e.Graphics.DrawPath(new Pen(BorderColor, 1), RP);
+            using (Pen borderPen = new Pen(BorderColor, 1))
+            {
+                e.Graphics.DrawPath(borderPen, RP);
+            }
+            RP2.Dispose();
+            RP.Dispose();
         }
     }
 }

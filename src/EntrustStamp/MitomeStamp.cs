@@ -166,7 +166,7 @@ namespace EntrustStamp {
                 attribute = element.Attribute("localRotateDegree");
                 if (attribute != null) {
                     float value;
-                    if (Single.TryParse(attribute.Value, out value))
+                    if (Single.TryParse(attribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                         localRotateDegree = value;
                 }
             }

@@ -66,27 +66,27 @@ namespace EntrustStamp {
                 }
                 else {
                     var attr = element.Attribute("translationX");
-                    if (attr != null && double.TryParse(attr.Value, out var val0)) {
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val0)) {
                         translation.X = val0;
                     }
                     attr = element.Attribute("translationY");
-                    if (attr != null && double.TryParse(attr.Value, out val0)) {
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val0)) {
                         translation.Y = val0;
                     }
                     attr = element.Attribute("rotateDegree");
-                    if (attr != null && float.TryParse(attr.Value, out var val)) {
+                    if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val)) {
                         rotateDegree = val;
                     }
                     attr = element.Attribute("shearX");
-                    if (attr != null && float.TryParse(attr.Value, out var val1)) {
+                    if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val1)) {
                         shearX = val1;
                     }
                     attr = element.Attribute("scaleX");
-                    if (attr != null && double.TryParse(attr.Value, out val0)) {
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val0)) {
                         scale.X = val0;
                     }
                     attr = element.Attribute("scaleY");
-                    if (attr != null && double.TryParse(attr.Value, out val0)) {
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val0)) {
                         scale.Y = val0;
                     }
                 }
@@ -203,7 +203,7 @@ namespace EntrustStamp {
                     col = Color.FromArgb(val2);
                 }
                 attr = element.Attribute("thickness");
-                if (attr != null && double.TryParse(attr.Value, out var val3)) {
+                if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val3)) {
                     thickness = val3;
                 }
                 attr = element.Attribute("blur");
@@ -211,7 +211,7 @@ namespace EntrustStamp {
                     blur = val4;
                 }
                 attr = element.Attribute("pasteEdge");
-                if (attr != null && float.TryParse(attr.Value, out var val5)) {
+                if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val5)) {
                     pasteEdge = val5;
                 }
                 attr = element.Attribute("isoutlined");
@@ -359,12 +359,18 @@ namespace EntrustStamp {
                 // together with the frame path as one path.
                 if (outlineInfo != null && outlineInfo.Item2 != null) {
                     if (clipFrame) {
-                        g.DrawPath(new Pen(new SolidBrush(Color.Transparent)), gp);  //エッジを切らないと穴がピンク色になるので…
+                        using (var edgePen = new Pen(Color.Transparent)) {
+                            g.DrawPath(edgePen, gp);  //エッジを切らないと穴がピンク色になるので…
+                        }
                         var gpOuter = (GraphicsPath)gp.Clone();
-                        gpOuter.Widen(new Pen(new SolidBrush(Color.White), 2.0f));  //うまく切れないことがあるので念のため太くしておく
+                        using (var widenPen = new Pen(Color.White, 2.0f)) {
+                            gpOuter.Widen(widenPen);  //うまく切れないことがあるので念のため太くしておく
+                        }
                         var clipReg = new Region(gpOuter);
                         clipReg.Union(gp);
                         g.SetClip(clipReg, CombineMode.Intersect);
+                        clipReg.Dispose();
+                        gpOuter.Dispose();
                     }
                     // The frame path is cloned so that adding the linked paths never changes the
                     // stored gp that selection and hit testing use.
@@ -380,7 +386,9 @@ namespace EntrustStamp {
                                     mat.Multiply(de.Matrix);
                                     gp2.Transform(mat);
                                     gpl.AddPath(gp2, false);
+                                    mat.Dispose();
                                 }
+                                gp2.Dispose();
                             }
                         }
                     });
@@ -392,6 +400,8 @@ namespace EntrustStamp {
                         gpl = bleedGraphisPath(gpl, (float)(1.0 / scale.X), (float)(1.0 / scale.Y));
                     }
                     g.FillPath(brush, gpl);
+                    gpl.Dispose();
+                    invMat.Dispose();
                 }
                 else {
                     if (clipFrame) {
@@ -403,16 +413,20 @@ namespace EntrustStamp {
                             clip2(frameDe.GetRegion());
                         }
                     }
+                    // The jitter goes into a copy for this paint, so gp keeps its shape for the
+                    // next paint and for hit testing.
+                    var gpPaint = gp;
                     if (isRandomPaste) {
                         CO2DVector trans, scale;
                         drawElement.DecomposeMatrix(out trans, out _, out _, out scale);
-                        gp = bleedGraphisPath(gp, (float)(1.0 / scale.X), (float)(1.0 / scale.Y));
+                        gpPaint = bleedGraphisPath(gp, (float)(1.0 / scale.X), (float)(1.0 / scale.Y));
                     }
-                    g.FillPath(brush, gp);
+                    g.FillPath(brush, gpPaint);
                 }
                 // The caller's clip is restored, so the blur and frame clipping affect only this
                 // element.
                 g.Clip = prevclip;
+                prevclip.Dispose();
 
                 void clip2(Region region) {
                     var mtxSave = g.Transform;

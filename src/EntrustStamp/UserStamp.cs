@@ -158,10 +158,10 @@
           void makeFragment(float halfThicknessSign)
           {
             frameGp.StartFigure();
-            // Arc boxes grow with the offset so the outer figure's corners stay concentric with
-            // the inner one's. With radius 32 and thickness 4, the outer box is 34 and the inner
-            // box is 30.
-            float width = (float)frameCornerRadius + halfThicknessSign;
+            // Arc boxes grow with twice the offset so the outer figure's corners stay concentric
+            // with the inner one's. With radius 32 and thickness 4, the outer box is 36 and the
+            // inner box is 28.
+            float width = (float)frameCornerRadius + halfThicknessSign * 2;
             frameGp.AddArc(
                 new RectangleF(
                     rectFrame.Left - halfThicknessSign
@@ -303,6 +303,7 @@
               trr.Scale(minHorzRatio, minVertRatio);
               trr.Translate(-centerX, -centerY);
               gr.strGp.Transform(trr);
+              trr.Dispose();
               drawElements.Add(makeGenericDrawElement(gr.strGp, isRandomPaste, false));
             });
             return;
@@ -381,10 +382,8 @@
           }
           tmpXA = element.Attribute("frameCornerRadius");
           double tmpDbl;
-          // double.TryParse uses the current culture, while SetAttributeValue writes with
-          // invariant formatting. A comma-decimal locale can misread a fractional radius or skip
-          // it.
-          if (null != tmpXA && double.TryParse(tmpXA.Value, out tmpDbl)) {
+          // SetAttributeValue writes with invariant formatting, so it is read back the same way.
+          if (null != tmpXA && double.TryParse(tmpXA.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out tmpDbl)) {
             this.frameCornerRadius = tmpDbl;
           }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -175,25 +176,35 @@ namespace EntrustStamp.Tests
         [Fact]
         public void XmlOfEachSealKindKeepsItsSettingsAndTransforms()
         {
-            var data = new DataStamp { Text = "経理", MiddleText = DataStamp.TODAY_DATETIME_MACRO, LowerText = "山田", DatetimePattern = 3, FrameFigure = 2, FrameCornerRadius = 20, Col = Color.Blue, Thickness = 3.5, Blur = 7, IsOutlined = true };
-            data.Transforms.Add(new StampEntityBase.StampTransform { Translation = new DalvaNo.COMath.CO2DVector(5, -3), RotateDegree = 30, Scale = new DalvaNo.COMath.CO2DVector(1.5, 0.5) });
+            var data = new DataStamp { Text = "経理", MiddleText = DataStamp.TODAY_DATETIME_MACRO, LowerText = "山田", DatetimePattern = 3, FrameFigure = 2, FrameCornerRadius = 20.5, Col = Color.Blue, Thickness = 3.5, Blur = 7, IsOutlined = true };
+            data.Transforms.Add(new StampEntityBase.StampTransform { Translation = new DalvaNo.COMath.CO2DVector(5.5, -3), RotateDegree = 30.5f, ShearX = 0.25f, Scale = new DalvaNo.COMath.CO2DVector(1.5, 0.5) });
             var seals = new StampEntityBase[]
             {
-                new MitomeStamp { Text = "山田", Direction = 2, FrameFigure = 1, FontRatio = 120, LocalRotateDegree = 45, ClipFrame = false },
+                new MitomeStamp { Text = "山田", Direction = 2, FrameFigure = 1, FontRatio = 120, LocalRotateDegree = 45.5f, ClipFrame = false },
                 data,
-                new BusinessStamp { Text = "株式会社\n山田", FrameFigure = 1, StretchText = false, FontRatio = 80 },
-                new UserStamp { Text = "承認", Direction = 1, FrameCornerRadius = 12 },
+                new BusinessStamp { Text = "株式会社\n山田", FrameFigure = 1, StretchText = false, FontRatio = 80, FrameCornerRadius = 7.5 },
+                new UserStamp { Text = "承認", Direction = 1, FrameCornerRadius = 12.5, PasteEdge = 10.5f },
             };
-            foreach (var seal in seals)
+            // The files are read back the same under a culture that writes decimal commas.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
             {
-                var element = new XElement("stamp");
-                seal.XMLSerialize(element, true);
-                var back = StampEntityBase.XMLDeserialize(XElement.Parse(element.ToString()));
+                foreach (var seal in seals)
+                {
+                    var element = new XElement("stamp");
+                    seal.XMLSerialize(element, true);
+                    var back = StampEntityBase.XMLDeserialize(XElement.Parse(element.ToString()));
 
-                Assert.IsType(seal.GetType(), back);
-                var again = new XElement("stamp");
-                back.XMLSerialize(again, true);
-                Assert.Equal(element.ToString(), again.ToString());
+                    Assert.IsType(seal.GetType(), back);
+                    var again = new XElement("stamp");
+                    back.XMLSerialize(again, true);
+                    Assert.Equal(element.ToString(), again.ToString());
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
             Assert.Null(StampEntityBase.XMLDeserialize(new XElement("stamp", new XAttribute("class", "NoSuchStamp"))));
         }
@@ -237,6 +248,65 @@ namespace EntrustStamp.Tests
                 using (var g = Graphics.FromImage(bmp))
                 {
                     Assert.InRange(form.BuildDrawElement(stamp, false)[1].GetRegion().GetBounds(g).Height, 25, 62);
+                }
+
+                // Random paste varies each paint but leaves the seal's own outline as it was.
+                var pasted = form.BuildDrawElement(stamp, true)[1];
+                Func<bool, byte[]> outline = paintFirst =>
+                {
+                    using (var bmp = new Bitmap(EasyMakeForm.PreviewWidth, EasyMakeForm.PreviewHeight))
+                    using (var png = new MemoryStream())
+                    {
+                        using (var g = Graphics.FromImage(bmp))
+                        {
+                            for (int i = 0; paintFirst && i < 3; i++) pasted.PaintProcess(g);
+                            g.Clear(Color.White);
+                            pasted.MovingPaintProcess(g);
+                        }
+                        bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                        return png.ToArray();
+                    }
+                };
+                Assert.Equal(outline(false), outline(true));
+            }
+        }
+
+        [Fact]
+        public void SealFramesAndLinesAreLaidOutEvenly()
+        {
+            using (var form = NewMainForm())
+            {
+                // A rounded frame's band is as wide across its corners as along its edges (here
+                // painted at twice the size).
+                var seals = new (StampEntityBase, int)[]
+                {
+                    (new DataStamp { FrameFigure = 2, FrameCornerRadius = 60, Thickness = 12 }, 0),
+                    (new UserStamp { Direction = 1, FrameCornerRadius = 60, Thickness = 12 }, 2 * (67 - 6)),
+                    (new BusinessStamp { FrameFigure = 0, FrameCornerRadius = 60, Thickness = 12 }, 0),
+                };
+                foreach (var (seal, top) in seals)
+                {
+                    var frame = form.BuildDrawElement(seal, false).Single(de => de.Tag == null);
+                    using (var bmp = new Bitmap(EasyMakeForm.PreviewWidth * 2, EasyMakeForm.PreviewHeight * 2))
+                    {
+                        using (var g = Graphics.FromImage(bmp))
+                        {
+                            g.ScaleTransform(2, 2);
+                            frame.PaintProcess(g);
+                        }
+                        int edge = Enumerable.Range(0, 120).Count(i => bmp.GetPixel(i, 256).A > 127);
+                        int corner = Enumerable.Range(0, 120).Count(i => bmp.GetPixel(i, top + i).A > 127);
+                        Assert.InRange(corner * Math.Sqrt(2), edge - 2, edge + 2);
+                    }
+                }
+
+                using (var bmp = new Bitmap(EasyMakeForm.PreviewWidth, EasyMakeForm.PreviewHeight))
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    // The round frame's middle line is centred in the frame.
+                    var date = new DataStamp { FrameFigure = 0, MiddleText = "山田" };
+                    RectangleF middle = form.BuildDrawElement(date, false)[2].GetRegion().GetBounds(g);
+                    Assert.InRange(middle.Left + middle.Width / 2, 127, 129);
                 }
             }
         }
