@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
-using System.Management;
 using System.Numerics;
 using System.Security.Cryptography;
 using System.Text;
@@ -276,8 +273,7 @@ namespace DalvaNo
         public static string GetImageFileFilter()
         {
             var imageEditor = new tempImageEditor();
-            string filter = imageEditor.GetFilterEntry();
-            return filter;
+            return imageEditor.GetFilterEntry();
         }
 
         // 画像拡張子群取得
@@ -362,9 +358,7 @@ namespace DalvaNo
             rm.IV = iv;
 
             using ICryptoTransform encryptor = rm.CreateEncryptor();
-            byte[] outputData = encryptor.TransformFinalBlock(source, 0, sourceLength);
-
-            return outputData;
+            return encryptor.TransformFinalBlock(source, 0, sourceLength);
         }
 
         public static void EncryptData(Stream srcStream, Stream dstStream, string password)
@@ -398,9 +392,7 @@ namespace DalvaNo
 
             using ICryptoTransform decryptor = rm.CreateDecryptor();
 
-            byte[] deciphered = decryptor.TransformFinalBlock(source, 0, sourceLength);
-
-            return deciphered;
+            return decryptor.TransformFinalBlock(source, 0, sourceLength);
         }
 
         public static void DecryptData(Stream srcStream, Stream dstStream, string password)
@@ -452,7 +444,7 @@ namespace DalvaNo
             using ICryptoTransform decryptor = rm.CreateDecryptor();
             byte[] dest = decryptor.TransformFinalBlock(source, 0, source.Length);
 
-            return UTF8Encoding.UTF8.GetString(dest);
+            return Encoding.UTF8.GetString(dest);
         }
 
         private static void GenerateKeyFromPassword(string password, int keySize, out byte[] key, int blockSize, out byte[] iv)

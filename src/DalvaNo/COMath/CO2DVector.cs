@@ -41,7 +41,7 @@ namespace DalvaNo.COMath
             {
                 if (value is string)
                 {
-                    string[] v = ((string)value).ToString().Split(new char[] { ',' }, 2);
+                    string[] v = ((string)value).Split(new char[] { ',' }, 2);
                     return new CO2DVector() { X = double.Parse(v[0], CultureInfo.InvariantCulture), Y = double.Parse(v[1], CultureInfo.InvariantCulture) };
                 }
                 return base.ConvertFrom(context, culture, value);

@@ -68,10 +68,10 @@ namespace DalvaNo.COMath
                 new PointF(rect.Right, rect.Bottom)
             };
             matrix.TransformPoints(transformedPoints);
-            float left   = (float)Min(transformedPoints[0].X, transformedPoints[1].X, transformedPoints[2].X, transformedPoints[3].X);
-            float top    = (float)Min(transformedPoints[0].Y, transformedPoints[1].Y, transformedPoints[2].Y, transformedPoints[3].Y);
-            float right  = (float)Max(transformedPoints[0].X, transformedPoints[1].X, transformedPoints[2].X, transformedPoints[3].X);
-            float bottom = (float)Max(transformedPoints[0].Y, transformedPoints[1].Y, transformedPoints[2].Y, transformedPoints[3].Y);
+            float left   = Min(transformedPoints[0].X, transformedPoints[1].X, transformedPoints[2].X, transformedPoints[3].X);
+            float top    = Min(transformedPoints[0].Y, transformedPoints[1].Y, transformedPoints[2].Y, transformedPoints[3].Y);
+            float right  = Max(transformedPoints[0].X, transformedPoints[1].X, transformedPoints[2].X, transformedPoints[3].X);
+            float bottom = Max(transformedPoints[0].Y, transformedPoints[1].Y, transformedPoints[2].Y, transformedPoints[3].Y);
             return new RectangleF(left, top, right - left, bottom - top);
         }
 

@@ -320,15 +320,11 @@ namespace DalvaNo.VelteTia {
         public override void MouseMove(object sender, MouseEventArgs e) {
             if (savedMouseDownEventArgs != null) {
                 if (savedMouseDownEventArgs.Button == MouseButtons.Left) {
-                    if (savedMouseDownEventArgs != null) {
-                        if (savedMouseDownEventArgs.Button == MouseButtons.Left) {
-                            if (!(sender is COGeneralCanvas canvas)) { return; }
+                    if (!(sender is COGeneralCanvas canvas)) { return; }
 
-                            savedDragPoint = new CO2DVector(e.Location);
+                    savedDragPoint = new CO2DVector(e.Location);
 
-                            canvas.Invalidate();
-                        }
-                    }
+                    canvas.Invalidate();
                 }
             }
         }

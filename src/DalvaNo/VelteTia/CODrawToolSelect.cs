@@ -1737,12 +1737,12 @@ namespace DalvaNo.VelteTia
             // selected elements share one axis-aligned box from the union of their regions, and
             // controllerProc then receives null for element.
             List<CODrawElement> des = onlySelected ? elements.FindAll(de => de.IsSelected) : elements;
-            int co = des.Count();
-            if (co > 0)
+            int count = des.Count();
+            if (count > 0)
             {
                 // With onlySelected false, every element is visited one by one, as the guide
                 // search needs.
-                if (co == 1 || !onlySelected)
+                if (count == 1 || !onlySelected)
                 {
                     des.ForEach(element =>
                     {

@@ -469,7 +469,7 @@ namespace DalvaNo.VelteTia
             drawElements.ForEach((de) =>
             {
                 // Every element is updated, so any earlier selection is cleared in the same pass.
-                de.Select(de == element ? true : false);
+                de.Select(de == element);
             });
         }
 
