@@ -406,7 +406,7 @@ namespace EntrustStamp.Tests
             processor.BeginMultiCommands();
             processor.Submit(command("c"));
             processor.Submit(command("d"));
-            processor.EndMultiCommandsAndAllRedo();
+            processor.EndMultiCommandsAndUndoAll();
             Assert.Single(processor.Commands);
             Assert.Equal(new[] { "do c", "do d", "undo d", "undo c" }, log);
         }

@@ -140,7 +140,7 @@ namespace DalvaNo.System
             this.multiCommands = new COMultiCommands();
 	    }
 
-	    public void EndMultiCommandsAndAllRedo()
+	    public void EndMultiCommandsAndUndoAll()
 	    {
 		    this.isMultiCommands = false;
 		    foreach(var command in this.multiCommands.commands.Reverse<COCommand>())
