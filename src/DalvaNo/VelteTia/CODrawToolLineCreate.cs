@@ -42,8 +42,8 @@ namespace DalvaNo.VelteTia
                 PointF ptScreen1 = (PointF)savedDragPoint;
 
                 // 座標の差分がほぼ0だった場合は線分は描画しない
-                if (global::System.Math.Abs(ptScreen0.X - ptScreen1.X) >= 3.0f
-                    || global::System.Math.Abs(ptScreen0.Y - ptScreen1.Y) >= 3.0f)
+                if (global::System.Math.Abs(ptScreen0.X - ptScreen1.X) >= CAN_MOVE_QUALITY
+                    || global::System.Math.Abs(ptScreen0.Y - ptScreen1.Y) >= CAN_MOVE_QUALITY)
                 {
                     // 線分要素を作成
                     var de = new CODrawElement();
@@ -92,22 +92,22 @@ namespace DalvaNo.VelteTia
                 PointF ptScreen1 = (PointF)savedDragPoint;
 
                 // 線分を描画
-                var brush = new Pen(cogcSender.CreateToolColor);
-                var brush2 = new Pen(cogcSender.CreateToolBackgroundColor,
+                var linePen = new Pen(cogcSender.CreateToolColor);
+                var backPen = new Pen(cogcSender.CreateToolBackgroundColor,
                     3.0f);
                 Matrix org = e.Graphics.Transform;
                 e.Graphics.ResetTransform();
                 // A 3-pixel background-colored stroke goes under the 1-pixel tool-colored line, so
                 // the preview stays visible on any fill.
-                e.Graphics.DrawLine(brush2, ptScreen0, ptScreen1);
-                e.Graphics.DrawLine(brush, ptScreen0, ptScreen1);
+                e.Graphics.DrawLine(backPen, ptScreen0, ptScreen1);
+                e.Graphics.DrawLine(linePen, ptScreen0, ptScreen1);
                 // The caller's transform is restored because OnPaint draws the tool preview while
                 // its world matrix is still set.
                 e.Graphics.Transform = org;
                 org.Dispose();
                 matrixWorld.Dispose();
-                brush.Dispose();
-                brush2.Dispose();
+                linePen.Dispose();
+                backPen.Dispose();
             }
 
             return;

@@ -495,7 +495,7 @@ namespace DalvaNo.VelteTia
             //16x16ピクセルの大きさに相当する判定用矩形を得る
             RectangleF controlRect = new RectangleF((float)pt.X - CONTROLLER_HIT_EDGH * 0.5f, (float)pt.Y - CONTROLLER_HIT_EDGH * 0.5f, CONTROLLER_HIT_EDGH, CONTROLLER_HIT_EDGH);
             //回転コントローラの座標補正
-            CO2DVector diffVec = pt - pts[4];
+            CO2DVector diffVec = pt - pts[(int)ControllerType.Center];
             if (selectModeType != ControllerType.Center)
             {
                 if (!COMathUtils.NearlyEqual(diffVec.X, 0) || !COMathUtils.NearlyEqual(diffVec.Y, 0))
@@ -638,12 +638,12 @@ namespace DalvaNo.VelteTia
                 });
 
                 //イベント発行判定
-                bool flg = false;
+                bool isChanged = false;
                 // The mouse-over event fires only when the hit list differs in length, content or
                 // order.
                 if (mouseOverElementsTemp.Count != mouseOverElements.Count)
                 {
-                    flg = true;
+                    isChanged = true;
                 }
                 else
                 {
@@ -651,13 +651,13 @@ namespace DalvaNo.VelteTia
                     {
                         if (chk.de != mouseOverElements[chk.i])
                         {
-                            flg = true;
+                            isChanged = true;
                             break;
                         }
                     }
                 }
                 //イベント発行
-                if (flg)
+                if (isChanged)
                 {
                     //イベント発行
                     canvas.ThrowMouseOverElementsEvent(canvas, new CODrawElementsEventArgs(mouseOverElementsTemp));
@@ -1823,10 +1823,10 @@ namespace DalvaNo.VelteTia
         /// </summary>
         private void getGuideBounds(COGeneralCanvas canvas, CO2DVector[] pts, CODrawElement element, out float minX, out float maxX, out float minY, out float maxY, out CO2DVector translatePoint)
         {
-            PointF tl = (PointF)pts[0];
-            PointF tr = (PointF)pts[2];
-            PointF br = (PointF)pts[8];
-            PointF bl = (PointF)pts[6];
+            PointF tl = (PointF)pts[(int)ControllerType.Rotate];
+            PointF tr = (PointF)pts[(int)ControllerType.TopRightScale];
+            PointF br = (PointF)pts[(int)ControllerType.BottomRightScale];
+            PointF bl = (PointF)pts[(int)ControllerType.BottomLeftScale];
             minX = Math.Min(Math.Min(Math.Min(tl.X, tr.X), br.X), bl.X);
             maxX = Math.Max(Math.Max(Math.Max(tl.X, tr.X), br.X), bl.X);
             minY = Math.Min(Math.Min(Math.Min(tl.Y, tr.Y), br.Y), bl.Y);
@@ -2174,10 +2174,10 @@ namespace DalvaNo.VelteTia
                         if (!element1.IsSelected)
                         {
                             double looseness = GUIDE_SNAP_LOOSENESS / canvas.ZoomFactor.X;
-                            PointF tl = (PointF)pts1[0];
-                            PointF tr = (PointF)pts1[2];
-                            PointF br = (PointF)pts1[8];
-                            PointF bl = (PointF)pts1[6];
+                            PointF tl = (PointF)pts1[(int)ControllerType.Rotate];
+                            PointF tr = (PointF)pts1[(int)ControllerType.TopRightScale];
+                            PointF br = (PointF)pts1[(int)ControllerType.BottomRightScale];
+                            PointF bl = (PointF)pts1[(int)ControllerType.BottomLeftScale];
                             float minimumX = Math.Min(Math.Min(Math.Min(tl.X, tr.X), br.X), bl.X);
                             float maximumX = Math.Max(Math.Max(Math.Max(tl.X, tr.X), br.X), bl.X);
                             float minimumY = Math.Min(Math.Min(Math.Min(tl.Y, tr.Y), br.Y), bl.Y);
@@ -2210,7 +2210,7 @@ namespace DalvaNo.VelteTia
                 }
 
                 //位置の判定
-                CO2DVector element_anchorCenterWorld = element == null ? new CO2DVector() : pt[4];
+                CO2DVector element_anchorCenterWorld = element == null ? new CO2DVector() : pt[(int)ControllerType.Center];
                 //要素の論理行列
                 Matrix elementMatrixLogical = element == null ? new Matrix() : element.Matrix;
                 //要素行列を除いた逆行列を作る

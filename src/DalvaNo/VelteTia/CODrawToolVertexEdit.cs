@@ -92,8 +92,8 @@ namespace DalvaNo.VelteTia {
                     break;
                 }
 
-                RectangleF rigehtEdgeCtrlerRect = new RectangleF((float)vs[2].X - (CONTROLLER_HIT_EDGE / 2), (float)vs[2].Y - (CONTROLLER_HIT_EDGE / 2), CONTROLLER_HIT_EDGE, CONTROLLER_HIT_EDGE);
-                if (rigehtEdgeCtrlerRect.Contains(e.Location)) {
+                RectangleF rightEdgeCtrlerRect = new RectangleF((float)vs[2].X - (CONTROLLER_HIT_EDGE / 2), (float)vs[2].Y - (CONTROLLER_HIT_EDGE / 2), CONTROLLER_HIT_EDGE, CONTROLLER_HIT_EDGE);
+                if (rightEdgeCtrlerRect.Contains(e.Location)) {
                     clickedVertexIndex = i;
                     clickedLocalVertexIndex = 2;
                     isHit = true;
@@ -164,7 +164,7 @@ namespace DalvaNo.VelteTia {
                 CO2DVector[] currentVertex = vertices[currentIndex];
                 CO2DVector[] nextVertex = vertices[nextIndex];
 
-                CO2DVector psition = currentVertex[1];
+                CO2DVector position = currentVertex[1];
                 switch (clickedLocalVertexIndex) {
                     // A side handle jumps straight to the cursor; the vertex point and every other
                     // handle stay put.
@@ -176,7 +176,7 @@ namespace DalvaNo.VelteTia {
                     // both neighbours. For d = (30, 0), the neighbours' handles move (10, 0) and
                     // this vertex's handles move (20, 0).
                     case 1:
-                        CO2DVector movingV = psition;
+                        CO2DVector movingV = position;
                         CO2DVector pre1 = (newPoint - movingV) / 3;
                         CO2DVector current0 = (newPoint - movingV) * 2 / 3;
                         // With one vertex, preVertex and nextVertex are the same array as
@@ -228,7 +228,7 @@ namespace DalvaNo.VelteTia {
             if (inEdit && clickedVertexIndex >= 0) {
                 // This call moves the vertex arrays in place on every repaint during a drag, so
                 // the outline drawn below follows the cursor.
-                List<Tuple<int, int, CO2DVector>> changedInfo = getChangedVertexInfo(canvas, vertices);
+                getChangedVertexInfo(canvas, vertices);
 
                 Pen finalDrawPen = new Pen(Color.White, 2);
                 Pen finalBackPen = new Pen(Color.Orange);
@@ -299,16 +299,16 @@ namespace DalvaNo.VelteTia {
                     g.DrawLine(backPen, vs[2], vs[1]);
 
                     RectangleF leftEdgeCtrlerRect = new RectangleF((float)vs[0].X - (CONTROLLER_EDGE / 2), (float)vs[0].Y - (CONTROLLER_EDGE / 2), CONTROLLER_EDGE, CONTROLLER_EDGE);
-                    RectangleF rigehtEdgeCtrlerRect = new RectangleF((float)vs[2].X - (CONTROLLER_EDGE / 2), (float)vs[2].Y - (CONTROLLER_EDGE / 2), CONTROLLER_EDGE, CONTROLLER_EDGE);
+                    RectangleF rightEdgeCtrlerRect = new RectangleF((float)vs[2].X - (CONTROLLER_EDGE / 2), (float)vs[2].Y - (CONTROLLER_EDGE / 2), CONTROLLER_EDGE, CONTROLLER_EDGE);
                     RectangleF leftEdgeCtrlerHitRect = new RectangleF((float)vs[0].X - (CONTROLLER_HIT_EDGE / 2), (float)vs[0].Y - (CONTROLLER_HIT_EDGE / 2), CONTROLLER_HIT_EDGE, CONTROLLER_HIT_EDGE);
-                    RectangleF rigehtEdgeCtrlerHitRect = new RectangleF((float)vs[2].X - (CONTROLLER_HIT_EDGE / 2), (float)vs[2].Y - (CONTROLLER_HIT_EDGE / 2), CONTROLLER_HIT_EDGE, CONTROLLER_HIT_EDGE);
+                    RectangleF rightEdgeCtrlerHitRect = new RectangleF((float)vs[2].X - (CONTROLLER_HIT_EDGE / 2), (float)vs[2].Y - (CONTROLLER_HIT_EDGE / 2), CONTROLLER_HIT_EDGE, CONTROLLER_HIT_EDGE);
 
                     g.FillRectangle(fillBrush, leftEdgeCtrlerRect);
-                    g.FillRectangle(fillBrush, rigehtEdgeCtrlerRect);
+                    g.FillRectangle(fillBrush, rightEdgeCtrlerRect);
                     // A handle's outline turns semi-transparent when the cursor is inside its
                     // larger hit box, the same box MouseDown tests.
                     g.DrawRectangle(leftEdgeCtrlerHitRect.Contains(mosPoint) ? hittedPen : blackPen, Rectangle.Round(leftEdgeCtrlerRect));
-                    g.DrawRectangle(rigehtEdgeCtrlerHitRect.Contains(mosPoint) ? hittedPen : blackPen, Rectangle.Round(rigehtEdgeCtrlerRect));
+                    g.DrawRectangle(rightEdgeCtrlerHitRect.Contains(mosPoint) ? hittedPen : blackPen, Rectangle.Round(rightEdgeCtrlerRect));
                 }
 
                 RectangleF vertexCtrlerRect = new RectangleF((float)vs[1].X - (CONTROLLER_EDGE / 2), (float)vs[1].Y - (CONTROLLER_EDGE / 2), CONTROLLER_EDGE, CONTROLLER_EDGE);
