@@ -1,642 +1,702 @@
 namespace EntrustStamp
 {
-	public partial class EasyMakeForm
-	{
-		private void InitializeComponentPart2()
-		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EasyMakeForm));
-			this.userinFrameCornerRadiusDoubleInput.Increment = 1D;
-			this.userinFrameCornerRadiusDoubleInput.Location = new System.Drawing.Point(3, 2);
-			this.userinFrameCornerRadiusDoubleInput.MaxValue = 100D;
-			this.userinFrameCornerRadiusDoubleInput.MinValue = 10D;
-			this.userinFrameCornerRadiusDoubleInput.Name = "userinFrameCornerRadiusDoubleInput";
-			this.userinFrameCornerRadiusDoubleInput.ShowUpDown = true;
-			this.userinFrameCornerRadiusDoubleInput.Size = new System.Drawing.Size(61, 24);
-			this.userinFrameCornerRadiusDoubleInput.TabIndex = 1;
-			this.userinFrameCornerRadiusDoubleInput.Value = 32D;
-			this.layoutGroup7.Appearance = DevComponents.DotNetBar.Layout.eGroupAppearance.Panel;
-			this.layoutGroup7.Height = 100;
-			this.layoutGroup7.HeightType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutGroup7.Items.AddRange(new DevComponents.DotNetBar.Layout.LayoutItemBase[] {
-			this.layoutControlItem40,
-			this.layoutControlItem228,
-			this.layoutControlItem42,
-			this.layoutControlItem44,
-			this.layoutControlItem96,
-			this.layoutControlItem193,
-			this.layoutControlItem46,
-			this.layoutControlItem199,
-			this.layoutControlItem166,
-			this.layoutControlItem207,
-			this.layoutControlItem60,
-			this.layoutControlItem107,
-			this.layoutControlItem38});
-			this.layoutGroup7.MinSize = new System.Drawing.Size(120, 32);
-			this.layoutGroup7.Name = "layoutGroup7";
-			this.layoutGroup7.TextPosition = DevComponents.DotNetBar.Layout.eLayoutPosition.Left;
-			this.layoutGroup7.Width = 100;
-			this.layoutGroup7.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem40.Control = this.userinStringTextBox;
-			this.layoutControlItem40.Height = 30;
-			this.layoutControlItem40.MinSize = new System.Drawing.Size(120, 0);
-			this.layoutControlItem40.Name = "layoutControlItem40";
-			this.layoutControlItem40.Text = "文字";
-			this.layoutControlItem40.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem40.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem40.Width = 100;
-			this.layoutControlItem40.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem228.Control = this.panelEx31;
-			this.layoutControlItem228.Height = 36;
-			this.layoutControlItem228.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem228.Name = "layoutControlItem228";
-			this.layoutControlItem228.Text = "角丸半径";
-			this.layoutControlItem228.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem228.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem228.Width = 100;
-			this.layoutControlItem228.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem42.Control = this.userinDirectComboBox;
-			this.layoutControlItem42.Height = 30;
-			this.layoutControlItem42.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem42.Name = "layoutControlItem42";
-			this.layoutControlItem42.Text = "文字方向";
-			this.layoutControlItem42.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem42.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem42.Width = 100;
-			this.layoutControlItem42.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem44.Control = this.userinFontComboBox;
-			this.layoutControlItem44.Height = 30;
-			this.layoutControlItem44.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem44.Name = "layoutControlItem44";
-			this.layoutControlItem44.Text = "フォント";
-			this.layoutControlItem44.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem44.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem44.Width = 100;
-			this.layoutControlItem44.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem96.Control = this.userinFontBoldSwitchButton;
-			this.layoutControlItem96.Height = 30;
-			this.layoutControlItem96.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem96.Name = "layoutControlItem96";
-			this.layoutControlItem96.Text = "太字:";
-			this.layoutControlItem96.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem96.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem96.Width = 100;
-			this.layoutControlItem96.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem193.Control = this.panelEx8;
-			this.layoutControlItem193.Height = 36;
-			this.layoutControlItem193.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem193.Name = "layoutControlItem193";
-			this.layoutControlItem193.Text = "文字の\r\n大きさ";
-			this.layoutControlItem193.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem193.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem193.Width = 100;
-			this.layoutControlItem193.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem46.Control = this.userinColorPickerButton;
-			this.layoutControlItem46.Height = 30;
-			this.layoutControlItem46.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem46.Name = "layoutControlItem46";
-			this.layoutControlItem46.Text = "色";
-			this.layoutControlItem46.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem46.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem46.Width = 100;
-			this.layoutControlItem46.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem199.Control = this.panelEx9;
-			this.layoutControlItem199.Height = 36;
-			this.layoutControlItem199.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem199.Name = "layoutControlItem199";
-			this.layoutControlItem199.Text = "枠線幅";
-			this.layoutControlItem199.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem199.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem199.Width = 100;
-			this.layoutControlItem199.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem166.Name = "layoutControlItem166";
-			this.layoutControlItem207.Control = this.panelEx11;
-			this.layoutControlItem207.Height = 36;
-			this.layoutControlItem207.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem207.Name = "layoutControlItem207";
-			this.layoutControlItem207.Text = "かすれ";
-			this.layoutControlItem207.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem207.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem207.Width = 100;
-			this.layoutControlItem207.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem60.Control = this.userinOutlinedSwitchButton;
-			this.layoutControlItem60.Height = 30;
-			this.layoutControlItem60.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem60.Name = "layoutControlItem60";
-			this.layoutControlItem60.Text = "白抜き";
-			this.layoutControlItem60.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem60.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem60.Width = 100;
-			this.layoutControlItem60.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem107.Control = this.userinClipFrameSwitchButton;
-			this.layoutControlItem107.Height = 30;
-			this.layoutControlItem107.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem107.Name = "layoutControlItem107";
-			this.layoutControlItem107.Text = "枠外表示";
-			this.layoutControlItem107.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem107.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem107.Width = 100;
-			this.layoutControlItem107.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem38.Control = this.userinTextStretchCheckBox;
-			this.layoutControlItem38.Height = 30;
-			this.layoutControlItem38.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem38.Name = "layoutControlItem38";
-			this.layoutControlItem38.Visible = false;
-			this.layoutControlItem38.Width = 312;
-			this.userinSuperTabItem.AttachedControl = this.superTabControlPanel4;
-			this.userinSuperTabItem.GlobalItem = false;
-			this.userinSuperTabItem.Image = global::EntrustStamp.Properties.Resources.userin;
-			this.userinSuperTabItem.ImageAlignment = DevComponents.DotNetBar.ImageAlignment.MiddleCenter;
-			this.userinSuperTabItem.Name = "userinSuperTabItem";
-			this.userinSuperTabItem.PredefinedColor = DevComponents.DotNetBar.eTabItemColor.Magenta;
-			this.userinSuperTabItem.Text = "ユーザー印";
-			this.superTabControlPanel3.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.superTabControlPanel3.Controls.Add(this.businessinPanel);
-			this.superTabControlPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.superTabControlPanel3.Location = new System.Drawing.Point(131, 0);
-			this.superTabControlPanel3.Name = "superTabControlPanel3";
-			this.superTabControlPanel3.Size = new System.Drawing.Size(375, 540);
-			this.superTabControlPanel3.TabIndex = 2;
-			this.superTabControlPanel3.TabItem = this.businessinSuperTabItem;
-			this.businessinPanel.CanvasColor = System.Drawing.SystemColors.Control;
-			this.businessinPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinPanel.Controls.Add(this.layoutControl3);
-			this.businessinPanel.DisabledBackColor = System.Drawing.Color.Empty;
-			this.businessinPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.businessinPanel.Location = new System.Drawing.Point(0, 0);
-			this.businessinPanel.Name = "businessinPanel";
-			this.businessinPanel.Size = new System.Drawing.Size(375, 540);
-			this.businessinPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
-			this.businessinPanel.Style.BackColor1.Color = System.Drawing.Color.FromArgb(((int)(((byte)(160)))), ((int)(((byte)(46)))), ((int)(((byte)(46)))));
-			this.businessinPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-			this.businessinPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-			this.businessinPanel.Style.GradientAngle = 90;
-			this.businessinPanel.TabIndex = 2;
-			this.layoutControl3.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-			| System.Windows.Forms.AnchorStyles.Left)
-			| System.Windows.Forms.AnchorStyles.Right)));
-			this.layoutControl3.BackColor = System.Drawing.Color.White;
-			this.layoutControl3.Controls.Add(this.businessinTextStretchCheckBox);
-			this.layoutControl3.Controls.Add(this.businessinClipFrameSwitchButton);
-			this.layoutControl3.Controls.Add(this.businessinFontBoldSwitchButton);
-			this.layoutControl3.Controls.Add(this.businessinOutlinedSwitchButton);
-			this.layoutControl3.Controls.Add(this.businessinFrameComboBox);
-			this.layoutControl3.Controls.Add(this.businessinStringTextBox);
-			this.layoutControl3.Controls.Add(this.businessinDirectComboBox);
-			this.layoutControl3.Controls.Add(this.businessinFontComboBox);
-			this.layoutControl3.Controls.Add(this.businessinColorPickerButton);
-			this.layoutControl3.Controls.Add(this.panelEx5);
-			this.layoutControl3.Controls.Add(this.panelEx6);
-			this.layoutControl3.Controls.Add(this.panelEx7);
-			this.layoutControl3.Controls.Add(this.panelEx30);
-			this.layoutControl3.ForeColor = System.Drawing.Color.Black;
-			this.layoutControl3.LabelFont = new System.Drawing.Font("メイリオ", 8.25F, System.Drawing.FontStyle.Bold);
-			this.layoutControl3.Location = new System.Drawing.Point(3, 3);
-			this.layoutControl3.Name = "layoutControl3";
-			// 
-			// 
-			// 
-			this.layoutControl3.RootGroup.Items.AddRange(new DevComponents.DotNetBar.Layout.LayoutItemBase[] {
-			this.layoutGroup6});
-			this.layoutControl3.Size = new System.Drawing.Size(369, 534);
-			this.layoutControl3.TabIndex = 1;
-			this.businessinTextStretchCheckBox.BackColor = System.Drawing.Color.Transparent;
-			// 
-			// 
-			// 
-			this.businessinTextStretchCheckBox.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinTextStretchCheckBox.Checked = true;
-			this.businessinTextStretchCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.businessinTextStretchCheckBox.CheckValue = "Y";
-			this.businessinTextStretchCheckBox.Location = new System.Drawing.Point(8, 466);
-			this.businessinTextStretchCheckBox.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinTextStretchCheckBox.Name = "businessinTextStretchCheckBox";
-			this.businessinTextStretchCheckBox.Size = new System.Drawing.Size(353, 22);
-			this.businessinTextStretchCheckBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinTextStretchCheckBox.TabIndex = 12;
-			this.businessinTextStretchCheckBox.Text = "文字を隙間なく引き延ばす";
-			// 
-			// 
-			// 
-			this.businessinClipFrameSwitchButton.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinClipFrameSwitchButton.FocusCuesEnabled = false;
-			this.businessinClipFrameSwitchButton.Location = new System.Drawing.Point(60, 436);
-			this.businessinClipFrameSwitchButton.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinClipFrameSwitchButton.MaximumSize = new System.Drawing.Size(80, 0);
-			this.businessinClipFrameSwitchButton.Name = "businessinClipFrameSwitchButton";
-			this.businessinClipFrameSwitchButton.Size = new System.Drawing.Size(80, 22);
-			this.businessinClipFrameSwitchButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinClipFrameSwitchButton.TabIndex = 11;
-			// 
-			// 
-			// 
-			this.businessinFontBoldSwitchButton.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinFontBoldSwitchButton.FocusCuesEnabled = false;
-			this.businessinFontBoldSwitchButton.Location = new System.Drawing.Point(60, 238);
-			this.businessinFontBoldSwitchButton.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinFontBoldSwitchButton.MaximumSize = new System.Drawing.Size(80, 0);
-			this.businessinFontBoldSwitchButton.Name = "businessinFontBoldSwitchButton";
-			this.businessinFontBoldSwitchButton.Size = new System.Drawing.Size(80, 22);
-			this.businessinFontBoldSwitchButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinFontBoldSwitchButton.TabIndex = 5;
-			// 
-			// 
-			// 
-			this.businessinOutlinedSwitchButton.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinOutlinedSwitchButton.FocusCuesEnabled = false;
-			this.businessinOutlinedSwitchButton.Location = new System.Drawing.Point(60, 406);
-			this.businessinOutlinedSwitchButton.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinOutlinedSwitchButton.MaximumSize = new System.Drawing.Size(80, 0);
-			this.businessinOutlinedSwitchButton.Name = "businessinOutlinedSwitchButton";
-			this.businessinOutlinedSwitchButton.Size = new System.Drawing.Size(80, 22);
-			this.businessinOutlinedSwitchButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinOutlinedSwitchButton.TabIndex = 10;
-			this.businessinFrameComboBox.DisplayMember = "Text";
-			this.businessinFrameComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.businessinFrameComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.businessinFrameComboBox.ForeColor = System.Drawing.Color.Black;
-			this.businessinFrameComboBox.FormattingEnabled = true;
-			this.businessinFrameComboBox.ItemHeight = 19;
-			this.businessinFrameComboBox.Location = new System.Drawing.Point(60, 142);
-			this.businessinFrameComboBox.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinFrameComboBox.Name = "businessinFrameComboBox";
-			this.businessinFrameComboBox.Size = new System.Drawing.Size(301, 25);
-			this.businessinFrameComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinFrameComboBox.TabIndex = 2;
-			// 
-			// 
-			// 
-			this.businessinStringTextBox.AcceptsReturn = true;
-			this.businessinStringTextBox.BackColor = System.Drawing.Color.White;
-			// 
-			// 
-			// 
-			this.businessinStringTextBox.Border.Class = "TextBoxBorder";
-			this.businessinStringTextBox.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinStringTextBox.DisabledBackColor = System.Drawing.Color.White;
-			this.businessinStringTextBox.ForeColor = System.Drawing.Color.Black;
-			this.businessinStringTextBox.ImeMode = System.Windows.Forms.ImeMode.On;
-			this.businessinStringTextBox.Location = new System.Drawing.Point(60, 8);
-			this.businessinStringTextBox.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinStringTextBox.Multiline = true;
-			this.businessinStringTextBox.Name = "businessinStringTextBox";
-			this.businessinStringTextBox.PreventEnterBeep = true;
-			this.businessinStringTextBox.Size = new System.Drawing.Size(301, 96);
-			this.businessinStringTextBox.TabIndex = 0;
-			this.businessinStringTextBox.WatermarkColor = System.Drawing.Color.Silver;
-			this.businessinStringTextBox.WatermarkText = "改行ができます";
-			this.businessinDirectComboBox.DisplayMember = "Text";
-			this.businessinDirectComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.businessinDirectComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.businessinDirectComboBox.ForeColor = System.Drawing.Color.Black;
-			this.businessinDirectComboBox.FormattingEnabled = true;
-			this.businessinDirectComboBox.ItemHeight = 19;
-			this.businessinDirectComboBox.Location = new System.Drawing.Point(60, 112);
-			this.businessinDirectComboBox.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinDirectComboBox.Name = "businessinDirectComboBox";
-			this.businessinDirectComboBox.Size = new System.Drawing.Size(301, 25);
-			this.businessinDirectComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinDirectComboBox.TabIndex = 1;
-			this.businessinFontComboBox.DisplayMember = "Text";
-			this.businessinFontComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.businessinFontComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.businessinFontComboBox.ForeColor = System.Drawing.Color.Black;
-			this.businessinFontComboBox.FormattingEnabled = true;
-			this.businessinFontComboBox.ItemHeight = 19;
-			this.businessinFontComboBox.Location = new System.Drawing.Point(60, 208);
-			this.businessinFontComboBox.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinFontComboBox.Name = "businessinFontComboBox";
-			this.businessinFontComboBox.Size = new System.Drawing.Size(301, 25);
-			this.businessinFontComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinFontComboBox.TabIndex = 4;
-			this.businessinColorPickerButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-			this.businessinColorPickerButton.AutoExpandOnClick = true;
-			this.businessinColorPickerButton.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-			this.businessinColorPickerButton.FocusCuesEnabled = false;
-			this.businessinColorPickerButton.Image = ((System.Drawing.Image)(resources.GetObject("businessinColorPickerButton.Image")));
+    partial class EasyMakeForm
+    {
+        #region Windows フォーム デザイナーで生成されたコード
 
-			this.businessinColorPickerButton.Location = new System.Drawing.Point(60, 304);
-			this.businessinColorPickerButton.Margin = new System.Windows.Forms.Padding(0);
-			this.businessinColorPickerButton.MaximumSize = new System.Drawing.Size(80, 0);
-			this.businessinColorPickerButton.Name = "businessinColorPickerButton";
-			this.businessinColorPickerButton.Size = new System.Drawing.Size(80, 22);
-			this.businessinColorPickerButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinColorPickerButton.TabIndex = 7;
+        /// <summary>
+        /// デザイナー サポートに必要なメソッドです。このメソッドの内容を
+        /// コード エディターで変更しないでください。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            DevComponents.DotNetBar.Rendering.SuperTabColorTable superTabColorTable9 = new DevComponents.DotNetBar.Rendering.SuperTabColorTable();
+            DevComponents.DotNetBar.Rendering.SuperTabLinearGradientColorTable superTabLinearGradientColorTable9 = new DevComponents.DotNetBar.Rendering.SuperTabLinearGradientColorTable();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EasyMakeForm));
+            this.superTabControl1 = new DevComponents.DotNetBar.SuperTabControl();
+            this.superTabControlPanel4 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.userinPanel = new DevComponents.DotNetBar.PanelEx();
+            this.layoutControl4 = new DevComponents.DotNetBar.Layout.LayoutControl();
+            this.userinClipFrameSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.userinFontBoldSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.userinOutlinedSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.userinStringTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.userinDirectComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.userinFontComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.userinColorPickerButton = new EntrustStamp.MyColorPickerButton();
+            this.userinTextStretchCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.panelEx8 = new DevComponents.DotNetBar.PanelEx();
+            this.userinFontRatioSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.userinFontRatioIntegerInput = new DevComponents.Editors.IntegerInput();
+            this.panelEx9 = new DevComponents.DotNetBar.PanelEx();
+            this.userinFrameWidthSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.userinFrameWidthDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.panelEx11 = new DevComponents.DotNetBar.PanelEx();
+            this.userinHoarseSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.userinHoarseIntegerInput = new DevComponents.Editors.IntegerInput();
+            this.panelEx31 = new DevComponents.DotNetBar.PanelEx();
+            this.userinFrameCornerRadiusSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.userinFrameCornerRadiusDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.layoutGroup7 = new DevComponents.DotNetBar.Layout.LayoutGroup();
+            this.layoutControlItem40 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem228 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem42 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem44 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem96 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem193 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem46 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem199 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem166 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem207 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem60 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem107 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem38 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.userinSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel3 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.businessinPanel = new DevComponents.DotNetBar.PanelEx();
+            this.layoutControl3 = new DevComponents.DotNetBar.Layout.LayoutControl();
+            this.businessinTextStretchCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.businessinClipFrameSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.businessinFontBoldSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.businessinOutlinedSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.businessinFrameComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.businessinStringTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.businessinDirectComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.businessinFontComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.businessinColorPickerButton = new EntrustStamp.MyColorPickerButton();
+            this.panelEx5 = new DevComponents.DotNetBar.PanelEx();
+            this.businessinFontRatioSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.businessinFontRatioIntegerInput = new DevComponents.Editors.IntegerInput();
+            this.panelEx6 = new DevComponents.DotNetBar.PanelEx();
+            this.businessinFrameWidthSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.businessinFrameWidthDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.panelEx7 = new DevComponents.DotNetBar.PanelEx();
+            this.businessinHoarseSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.businessinHoarseIntegerInput = new DevComponents.Editors.IntegerInput();
+            this.panelEx30 = new DevComponents.DotNetBar.PanelEx();
+            this.businessinFrameCornerRadiusSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.businessinFrameCornerRadiusDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.layoutGroup6 = new DevComponents.DotNetBar.Layout.LayoutGroup();
+            this.layoutControlItem27 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem29 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem54 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem223 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem32 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem95 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem188 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem34 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem191 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem197 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem59 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem106 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem26 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.businessinSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel9 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.signinSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel8 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.scannerinSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel7 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.illustinSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel6 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.ceoinSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel5 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.addressinSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel1 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.mitomeinPanel = new DevComponents.DotNetBar.PanelEx();
+            this.layoutControl1 = new DevComponents.DotNetBar.Layout.LayoutControl();
+            this.mitomeinRotatePanel = new DevComponents.DotNetBar.PanelEx();
+            this.mitomeinRotationKnob = new DalvaNo.VelteTia.COCircleAreaControl();
+            this.mitomeinRotationDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.mitomeinClipFrameSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.mitomeinFontBoldSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.mitomeinOutlinedSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.mitomeinColorPickerButton = new EntrustStamp.MyColorPickerButton();
+            this.mitomeinDirectComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.mitomeinFontComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.mitomeinStringTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.mitomeinFrameComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.characterSpacingPanel = new DevComponents.DotNetBar.PanelEx();
+            this.mitomeinFontRatioSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.mitomeinFontRatioInput = new DevComponents.Editors.IntegerInput();
+            this.panelEx1 = new DevComponents.DotNetBar.PanelEx();
+            this.mitomeinFrameWidthSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.mitomeinFrameWidthDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.panelEx2 = new DevComponents.DotNetBar.PanelEx();
+            this.mitomeinHoarseSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.mitomeinHoarseIntegerInput = new DevComponents.Editors.IntegerInput();
+            this.mitomeinLayoutGroup = new DevComponents.DotNetBar.Layout.LayoutGroup();
+            this.layoutControlItem3 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem5 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem1 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem4 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem91 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem189 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem2 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem190 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem194 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem57 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem105 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem187 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.mitomeinTabItem = new EntrustStamp.MySuperTabItem();
+            this.superTabControlPanel2 = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.datainPanel = new DevComponents.DotNetBar.PanelEx();
+            this.layoutControl2 = new DevComponents.DotNetBar.Layout.LayoutControl();
+            this.datainFrameComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.datainLowerSuffixTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.datainUpperSuffixTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.datainMiddleSuffixTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.datainLowerFontBoldSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.datainMiddleFontBoldSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.datainUpperFontBoldSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.datainLowerArrangeFontButton = new DevComponents.DotNetBar.ButtonX();
+            this.datainMiddleArrangeFontButton = new DevComponents.DotNetBar.ButtonX();
+            this.datainUpperArrangeFontButton = new DevComponents.DotNetBar.ButtonX();
+            this.datainDatetimePatternComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.datainOutlinedSwitchButton = new DevComponents.DotNetBar.Controls.SwitchButton();
+            this.datainUpperStringTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.datainMiddleStringTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.datainLowerStringTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.datainUpperFontComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.datainMiddleFontComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.datainLowerFontComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.datainColorPickerButton = new EntrustStamp.MyColorPickerButton();
+            this.panelEx3 = new DevComponents.DotNetBar.PanelEx();
+            this.datainFrameWidthSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.datainFrameWidthDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.panelEx4 = new DevComponents.DotNetBar.PanelEx();
+            this.datainHoarseSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.datainHoarseIntegerInput = new DevComponents.Editors.IntegerInput();
+            this.panelEx29 = new DevComponents.DotNetBar.PanelEx();
+            this.datainFrameCornerRadiusSlider = new DevComponents.DotNetBar.Controls.Slider();
+            this.datainFrameCornerRadiusDoubleInput = new DevComponents.Editors.DoubleInput();
+            this.datainUpperLayoutGroup = new DevComponents.DotNetBar.Layout.LayoutGroup();
+            this.layoutControlItem9 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem158 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem16 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem92 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem149 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.datainMiddleLayoutGroup = new DevComponents.DotNetBar.Layout.LayoutGroup();
+            this.layoutControlItem11 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem161 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem18 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem93 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem150 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.datainLowerLayoutGroup = new DevComponents.DotNetBar.Layout.LayoutGroup();
+            this.layoutControlItem13 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem164 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem20 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem94 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem151 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.datainOtherLayoutGroup = new DevComponents.DotNetBar.Layout.LayoutGroup();
+            this.layoutControlItem61 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem169 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem208 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem24 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem53 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem192 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem58 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.datainSuperTabItem = new EntrustStamp.MySuperTabItem();
+            this.layoutControlItem8 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem10 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem12 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem15 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem17 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem19 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem21 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem22 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem23 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem28 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem30 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem31 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem33 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem35 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem37 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem39 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem41 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem43 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem45 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem47 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem49 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem55 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.registStampButton = new EntrustStamp.ImageColorButton();
+            this.layoutControlItem65 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem68 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem71 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem73 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem76 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem79 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem81 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem84 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem86 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem88 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem100 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem103 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem108 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem110 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem112 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem113 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem116 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem117 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem118 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem122 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem124 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem127 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem129 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem131 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem133 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem135 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem136 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem139 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem141 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem142 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem144 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem134 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem147 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.stampPreviewCanvas = new EntrustStamp.StampCanvas();
+            this.detailEditButton = new EntrustStamp.ImageColorButton();
+            this.cancelButton = new EntrustStamp.ImageColorButton();
+            this.layoutControlItem128 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem179 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem180 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem181 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem185 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.characterSpacingLayoutControlItem = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem52 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem6 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem7 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem25 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem178 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem56 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem36 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem170 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem104 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem48 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem171 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem50 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem69 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem72 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem101 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem176 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem85 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem87 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem143 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem148 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem119 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem121 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem123 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem132 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem138 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem140 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem163 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem167 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem160 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem184 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem202 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem205 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            this.layoutControlItem211 = new DevComponents.DotNetBar.Layout.LayoutControlItem();
+            ((System.ComponentModel.ISupportInitialize)(this.superTabControl1)).BeginInit();
+            this.superTabControl1.SuspendLayout();
+            this.superTabControlPanel4.SuspendLayout();
+            this.userinPanel.SuspendLayout();
+            this.layoutControl4.SuspendLayout();
+            this.panelEx8.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.userinFontRatioIntegerInput)).BeginInit();
+            this.panelEx9.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.userinFrameWidthDoubleInput)).BeginInit();
+            this.panelEx11.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.userinHoarseIntegerInput)).BeginInit();
+            this.panelEx31.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.userinFrameCornerRadiusDoubleInput)).BeginInit();
+            this.superTabControlPanel3.SuspendLayout();
+            this.businessinPanel.SuspendLayout();
+            this.layoutControl3.SuspendLayout();
+            this.panelEx5.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.businessinFontRatioIntegerInput)).BeginInit();
+            this.panelEx6.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.businessinFrameWidthDoubleInput)).BeginInit();
+            this.panelEx7.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.businessinHoarseIntegerInput)).BeginInit();
+            this.panelEx30.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.businessinFrameCornerRadiusDoubleInput)).BeginInit();
+            this.superTabControlPanel1.SuspendLayout();
+            this.mitomeinPanel.SuspendLayout();
+            this.layoutControl1.SuspendLayout();
+            this.mitomeinRotatePanel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.mitomeinRotationDoubleInput)).BeginInit();
+            this.characterSpacingPanel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.mitomeinFontRatioInput)).BeginInit();
+            this.panelEx1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.mitomeinFrameWidthDoubleInput)).BeginInit();
+            this.panelEx2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.mitomeinHoarseIntegerInput)).BeginInit();
+            this.superTabControlPanel2.SuspendLayout();
+            this.datainPanel.SuspendLayout();
+            this.layoutControl2.SuspendLayout();
+            this.panelEx3.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.datainFrameWidthDoubleInput)).BeginInit();
+            this.panelEx4.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.datainHoarseIntegerInput)).BeginInit();
+            this.panelEx29.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.datainFrameCornerRadiusDoubleInput)).BeginInit();
+            this.SuspendLayout();
+            // superTabControl1
+            this.superTabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+                        | System.Windows.Forms.AnchorStyles.Left)));
+            this.superTabControl1.BackColor = System.Drawing.Color.White;
+            // superTabControl1.ControlBox
+            this.superTabControl1.ControlBox.CloseBox.Name = "";
+            this.superTabControl1.ControlBox.MenuBox.Name = "";
+            this.superTabControl1.ControlBox.MenuBox.Visible = false;
+            this.superTabControl1.ControlBox.Name = "";
+            this.superTabControl1.ControlBox.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
+            this.superTabControl1.ControlBox.MenuBox,
+            this.superTabControl1.ControlBox.CloseBox});
+            this.superTabControl1.Controls.Add(this.superTabControlPanel1);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel4);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel3);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel2);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel9);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel8);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel7);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel6);
+            this.superTabControl1.Controls.Add(this.superTabControlPanel5);
+            this.superTabControl1.ForeColor = System.Drawing.Color.Black;
+            this.superTabControl1.Location = new System.Drawing.Point(0, 0);
+            this.superTabControl1.Name = "superTabControl1";
+            this.superTabControl1.ReorderTabsEnabled = false;
+            this.superTabControl1.SelectedTabIndex = 0;
+            this.superTabControl1.Size = new System.Drawing.Size(506, 540);
+            this.superTabControl1.TabAlignment = DevComponents.DotNetBar.eTabStripAlignment.Left;
+            this.superTabControl1.TabIndex = 0;
+            this.superTabControl1.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {
+            this.mitomeinTabItem,
+            this.datainSuperTabItem,
+            this.businessinSuperTabItem,
+            this.userinSuperTabItem,
+            this.addressinSuperTabItem,
+            this.ceoinSuperTabItem,
+            this.illustinSuperTabItem,
+            this.scannerinSuperTabItem,
+            this.signinSuperTabItem});
+            superTabLinearGradientColorTable9.Colors = new System.Drawing.Color[] {
+        System.Drawing.Color.FromArgb(((int)(((byte)(237)))), ((int)(((byte)(237)))), ((int)(((byte)(237)))))};
+            superTabColorTable9.Background = superTabLinearGradientColorTable9;
+            superTabColorTable9.InnerBorder = System.Drawing.Color.Transparent;
+            superTabColorTable9.InsertMarker = System.Drawing.Color.Transparent;
+            superTabColorTable9.OuterBorder = System.Drawing.Color.Transparent;
+            this.superTabControl1.TabStripColor = superTabColorTable9;
+            this.superTabControl1.TabVerticalSpacing = 8;
+            this.superTabControl1.Text = "superTabControl1";
+            // superTabControlPanel4
+            this.superTabControlPanel4.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.superTabControlPanel4.Controls.Add(this.userinPanel);
+            this.superTabControlPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.superTabControlPanel4.Location = new System.Drawing.Point(131, 0);
+            this.superTabControlPanel4.Name = "superTabControlPanel4";
+            this.superTabControlPanel4.Size = new System.Drawing.Size(375, 540);
+            this.superTabControlPanel4.TabIndex = 3;
+            this.superTabControlPanel4.TabItem = this.userinSuperTabItem;
+            // userinPanel
+            this.userinPanel.CanvasColor = System.Drawing.SystemColors.Control;
+            this.userinPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinPanel.Controls.Add(this.layoutControl4);
+            this.userinPanel.DisabledBackColor = System.Drawing.Color.Empty;
+            this.userinPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.userinPanel.Location = new System.Drawing.Point(0, 0);
+            this.userinPanel.Name = "userinPanel";
+            this.userinPanel.Size = new System.Drawing.Size(375, 540);
+            this.userinPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.userinPanel.Style.BackColor1.Color = System.Drawing.Color.FromArgb(((int)(((byte)(160)))), ((int)(((byte)(46)))), ((int)(((byte)(46)))));
+            this.userinPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.userinPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.userinPanel.Style.GradientAngle = 90;
+            this.userinPanel.TabIndex = 2;
+            // layoutControl4
+            this.layoutControl4.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+                        | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.layoutControl4.BackColor = System.Drawing.Color.White;
+            this.layoutControl4.Controls.Add(this.userinClipFrameSwitchButton);
+            this.layoutControl4.Controls.Add(this.userinFontBoldSwitchButton);
+            this.layoutControl4.Controls.Add(this.userinOutlinedSwitchButton);
+            this.layoutControl4.Controls.Add(this.userinStringTextBox);
+            this.layoutControl4.Controls.Add(this.userinDirectComboBox);
+            this.layoutControl4.Controls.Add(this.userinFontComboBox);
+            this.layoutControl4.Controls.Add(this.userinColorPickerButton);
+            this.layoutControl4.Controls.Add(this.userinTextStretchCheckBox);
+            this.layoutControl4.Controls.Add(this.panelEx8);
+            this.layoutControl4.Controls.Add(this.panelEx9);
+            this.layoutControl4.Controls.Add(this.panelEx11);
+            this.layoutControl4.Controls.Add(this.panelEx31);
+            this.layoutControl4.ForeColor = System.Drawing.Color.Black;
+            this.layoutControl4.LabelFont = new System.Drawing.Font("メイリオ", 8.25F, System.Drawing.FontStyle.Bold);
+            this.layoutControl4.Location = new System.Drawing.Point(3, 3);
+            this.layoutControl4.Name = "layoutControl4";
+            this.layoutControl4.RootGroup.Items.AddRange(new DevComponents.DotNetBar.Layout.LayoutItemBase[] {
+            this.layoutGroup7});
+            this.layoutControl4.Size = new System.Drawing.Size(369, 534);
+            this.layoutControl4.TabIndex = 1;
+            // userinClipFrameSwitchButton
+            this.userinClipFrameSwitchButton.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinClipFrameSwitchButton.FocusCuesEnabled = false;
+            this.userinClipFrameSwitchButton.Location = new System.Drawing.Point(60, 332);
+            this.userinClipFrameSwitchButton.Margin = new System.Windows.Forms.Padding(0);
+            this.userinClipFrameSwitchButton.MaximumSize = new System.Drawing.Size(80, 0);
+            this.userinClipFrameSwitchButton.Name = "userinClipFrameSwitchButton";
+            this.userinClipFrameSwitchButton.Size = new System.Drawing.Size(80, 22);
+            this.userinClipFrameSwitchButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinClipFrameSwitchButton.TabIndex = 11;
+            // userinFontBoldSwitchButton
+            this.userinFontBoldSwitchButton.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinFontBoldSwitchButton.FocusCuesEnabled = false;
+            this.userinFontBoldSwitchButton.Location = new System.Drawing.Point(60, 134);
+            this.userinFontBoldSwitchButton.Margin = new System.Windows.Forms.Padding(0);
+            this.userinFontBoldSwitchButton.MaximumSize = new System.Drawing.Size(80, 0);
+            this.userinFontBoldSwitchButton.Name = "userinFontBoldSwitchButton";
+            this.userinFontBoldSwitchButton.Size = new System.Drawing.Size(80, 22);
+            this.userinFontBoldSwitchButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinFontBoldSwitchButton.TabIndex = 4;
+            // userinOutlinedSwitchButton
+            this.userinOutlinedSwitchButton.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinOutlinedSwitchButton.FocusCuesEnabled = false;
+            this.userinOutlinedSwitchButton.Location = new System.Drawing.Point(60, 302);
+            this.userinOutlinedSwitchButton.Margin = new System.Windows.Forms.Padding(0);
+            this.userinOutlinedSwitchButton.MaximumSize = new System.Drawing.Size(80, 0);
+            this.userinOutlinedSwitchButton.Name = "userinOutlinedSwitchButton";
+            this.userinOutlinedSwitchButton.Size = new System.Drawing.Size(80, 22);
+            this.userinOutlinedSwitchButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinOutlinedSwitchButton.TabIndex = 10;
+            // userinStringTextBox
+            this.userinStringTextBox.BackColor = System.Drawing.Color.White;
+            this.userinStringTextBox.Border.Class = "TextBoxBorder";
+            this.userinStringTextBox.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinStringTextBox.DisabledBackColor = System.Drawing.Color.White;
+            this.userinStringTextBox.ForeColor = System.Drawing.Color.Black;
+            this.userinStringTextBox.ImeMode = System.Windows.Forms.ImeMode.On;
+            this.userinStringTextBox.Location = new System.Drawing.Point(60, 8);
+            this.userinStringTextBox.Margin = new System.Windows.Forms.Padding(0);
+            this.userinStringTextBox.Name = "userinStringTextBox";
+            this.userinStringTextBox.PreventEnterBeep = true;
+            this.userinStringTextBox.Size = new System.Drawing.Size(301, 24);
+            this.userinStringTextBox.TabIndex = 0;
+            // userinDirectComboBox
+            this.userinDirectComboBox.DisplayMember = "Text";
+            this.userinDirectComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.userinDirectComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.userinDirectComboBox.ForeColor = System.Drawing.Color.Black;
+            this.userinDirectComboBox.FormattingEnabled = true;
+            this.userinDirectComboBox.ItemHeight = 19;
+            this.userinDirectComboBox.Location = new System.Drawing.Point(60, 74);
+            this.userinDirectComboBox.Margin = new System.Windows.Forms.Padding(0);
+            this.userinDirectComboBox.Name = "userinDirectComboBox";
+            this.userinDirectComboBox.Size = new System.Drawing.Size(301, 25);
+            this.userinDirectComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinDirectComboBox.TabIndex = 2;
+            // userinFontComboBox
+            this.userinFontComboBox.DisplayMember = "Text";
+            this.userinFontComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.userinFontComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.userinFontComboBox.ForeColor = System.Drawing.Color.Black;
+            this.userinFontComboBox.FormattingEnabled = true;
+            this.userinFontComboBox.ItemHeight = 19;
+            this.userinFontComboBox.Location = new System.Drawing.Point(60, 104);
+            this.userinFontComboBox.Margin = new System.Windows.Forms.Padding(0);
+            this.userinFontComboBox.Name = "userinFontComboBox";
+            this.userinFontComboBox.Size = new System.Drawing.Size(301, 25);
+            this.userinFontComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinFontComboBox.TabIndex = 3;
+            // userinColorPickerButton
+            this.userinColorPickerButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.userinColorPickerButton.AutoExpandOnClick = true;
+            this.userinColorPickerButton.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
+            this.userinColorPickerButton.FocusCuesEnabled = false;
+            this.userinColorPickerButton.Image = ((System.Drawing.Image)(resources.GetObject("userinColorPickerButton.Image")));
+            this.userinColorPickerButton.Location = new System.Drawing.Point(60, 200);
+            this.userinColorPickerButton.Margin = new System.Windows.Forms.Padding(0);
+            this.userinColorPickerButton.MaximumSize = new System.Drawing.Size(80, 0);
+            this.userinColorPickerButton.Name = "userinColorPickerButton";
+            this.userinColorPickerButton.Size = new System.Drawing.Size(80, 22);
+            this.userinColorPickerButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinColorPickerButton.TabIndex = 6;
+            // userinTextStretchCheckBox
+            this.userinTextStretchCheckBox.BackColor = System.Drawing.Color.Transparent;
+            this.userinTextStretchCheckBox.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinTextStretchCheckBox.Checked = true;
+            this.userinTextStretchCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.userinTextStretchCheckBox.CheckValue = "Y";
+            this.userinTextStretchCheckBox.Location = new System.Drawing.Point(8, 362);
+            this.userinTextStretchCheckBox.Margin = new System.Windows.Forms.Padding(0);
+            this.userinTextStretchCheckBox.Name = "userinTextStretchCheckBox";
+            this.userinTextStretchCheckBox.Size = new System.Drawing.Size(304, 22);
+            this.userinTextStretchCheckBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinTextStretchCheckBox.TabIndex = 12;
+            this.userinTextStretchCheckBox.Text = "文字を隙間なく引き延ばす";
+            // panelEx8
+            this.panelEx8.CanvasColor = System.Drawing.SystemColors.Control;
+            this.panelEx8.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.panelEx8.Controls.Add(this.userinFontRatioSlider);
+            this.panelEx8.Controls.Add(this.userinFontRatioIntegerInput);
+            this.panelEx8.DisabledBackColor = System.Drawing.Color.Empty;
+            this.panelEx8.Location = new System.Drawing.Point(60, 164);
+            this.panelEx8.Margin = new System.Windows.Forms.Padding(0);
+            this.panelEx8.Name = "panelEx8";
+            this.panelEx8.Size = new System.Drawing.Size(301, 28);
+            this.panelEx8.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.panelEx8.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.panelEx8.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.panelEx8.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.panelEx8.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.panelEx8.Style.GradientAngle = 90;
+            this.panelEx8.TabIndex = 5;
+            // userinFontRatioSlider
+            this.userinFontRatioSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.userinFontRatioSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinFontRatioSlider.FocusCuesEnabled = false;
+            this.userinFontRatioSlider.LabelVisible = false;
+            this.userinFontRatioSlider.Location = new System.Drawing.Point(68, 3);
+            this.userinFontRatioSlider.Maximum = 200;
+            this.userinFontRatioSlider.Minimum = 70;
+            this.userinFontRatioSlider.Name = "userinFontRatioSlider";
+            this.userinFontRatioSlider.Size = new System.Drawing.Size(230, 23);
+            this.userinFontRatioSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinFontRatioSlider.TabIndex = 2;
+            this.userinFontRatioSlider.Value = 100;
+            this.userinFontRatioIntegerInput.BackgroundStyle.Class = "DateTimeInputBackground";
+            this.userinFontRatioIntegerInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinFontRatioIntegerInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
+            this.userinFontRatioIntegerInput.Location = new System.Drawing.Point(3, 2);
+            this.userinFontRatioIntegerInput.MaxValue = 200;
+            this.userinFontRatioIntegerInput.MinValue = 70;
+            this.userinFontRatioIntegerInput.Name = "userinFontRatioIntegerInput";
+            this.userinFontRatioIntegerInput.ShowUpDown = true;
+            this.userinFontRatioIntegerInput.Size = new System.Drawing.Size(61, 24);
+            this.userinFontRatioIntegerInput.TabIndex = 1;
+            this.userinFontRatioIntegerInput.Value = 100;
+            // panelEx9
+            this.panelEx9.CanvasColor = System.Drawing.SystemColors.Control;
+            this.panelEx9.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.panelEx9.Controls.Add(this.userinFrameWidthSlider);
+            this.panelEx9.Controls.Add(this.userinFrameWidthDoubleInput);
+            this.panelEx9.DisabledBackColor = System.Drawing.Color.Empty;
+            this.panelEx9.Location = new System.Drawing.Point(60, 230);
+            this.panelEx9.Margin = new System.Windows.Forms.Padding(0);
+            this.panelEx9.Name = "panelEx9";
+            this.panelEx9.Size = new System.Drawing.Size(301, 28);
+            this.panelEx9.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.panelEx9.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.panelEx9.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.panelEx9.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.panelEx9.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.panelEx9.Style.GradientAngle = 90;
+            this.panelEx9.TabIndex = 7;
+            // userinFrameWidthSlider
+            this.userinFrameWidthSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.userinFrameWidthSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinFrameWidthSlider.FocusCuesEnabled = false;
+            this.userinFrameWidthSlider.LabelVisible = false;
+            this.userinFrameWidthSlider.Location = new System.Drawing.Point(68, 3);
+            this.userinFrameWidthSlider.Maximum = 1000;
+            this.userinFrameWidthSlider.Name = "userinFrameWidthSlider";
+            this.userinFrameWidthSlider.Size = new System.Drawing.Size(230, 23);
+            this.userinFrameWidthSlider.Step = 100;
+            this.userinFrameWidthSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinFrameWidthSlider.TabIndex = 2;
+            this.userinFrameWidthSlider.Value = 400;
+            this.userinFrameWidthDoubleInput.BackgroundStyle.Class = "DateTimeInputBackground";
+            this.userinFrameWidthDoubleInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinFrameWidthDoubleInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
+            this.userinFrameWidthDoubleInput.Increment = 1;
+            this.userinFrameWidthDoubleInput.Location = new System.Drawing.Point(3, 2);
+            this.userinFrameWidthDoubleInput.MaxValue = 10D;
+            this.userinFrameWidthDoubleInput.MinValue = 0D;
+            this.userinFrameWidthDoubleInput.Name = "userinFrameWidthDoubleInput";
+            this.userinFrameWidthDoubleInput.ShowUpDown = true;
+            this.userinFrameWidthDoubleInput.Size = new System.Drawing.Size(61, 24);
+            this.userinFrameWidthDoubleInput.TabIndex = 1;
+            this.userinFrameWidthDoubleInput.Value = 4D;
+            // panelEx11
+            this.panelEx11.CanvasColor = System.Drawing.SystemColors.Control;
+            this.panelEx11.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.panelEx11.Controls.Add(this.userinHoarseSlider);
+            this.panelEx11.Controls.Add(this.userinHoarseIntegerInput);
+            this.panelEx11.DisabledBackColor = System.Drawing.Color.Empty;
+            this.panelEx11.Location = new System.Drawing.Point(60, 266);
+            this.panelEx11.Margin = new System.Windows.Forms.Padding(0);
+            this.panelEx11.Name = "panelEx11";
+            this.panelEx11.Size = new System.Drawing.Size(301, 28);
+            this.panelEx11.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.panelEx11.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.panelEx11.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.panelEx11.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.panelEx11.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.panelEx11.Style.GradientAngle = 90;
+            this.panelEx11.TabIndex = 9;
+            // userinHoarseSlider
+            this.userinHoarseSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.userinHoarseSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinHoarseSlider.FocusCuesEnabled = false;
+            this.userinHoarseSlider.LabelVisible = false;
+            this.userinHoarseSlider.Location = new System.Drawing.Point(68, 3);
+            this.userinHoarseSlider.Name = "userinHoarseSlider";
+            this.userinHoarseSlider.Size = new System.Drawing.Size(230, 23);
+            this.userinHoarseSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinHoarseSlider.TabIndex = 2;
+            this.userinHoarseSlider.Value = 0;
+            this.userinHoarseIntegerInput.BackgroundStyle.Class = "DateTimeInputBackground";
+            this.userinHoarseIntegerInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinHoarseIntegerInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
+            this.userinHoarseIntegerInput.Location = new System.Drawing.Point(3, 2);
+            this.userinHoarseIntegerInput.MaxValue = 100;
+            this.userinHoarseIntegerInput.MinValue = 0;
+            this.userinHoarseIntegerInput.Name = "userinHoarseIntegerInput";
+            this.userinHoarseIntegerInput.ShowUpDown = true;
+            this.userinHoarseIntegerInput.Size = new System.Drawing.Size(61, 24);
+            this.userinHoarseIntegerInput.TabIndex = 1;
+            // panelEx31
+            this.panelEx31.CanvasColor = System.Drawing.SystemColors.Control;
+            this.panelEx31.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.panelEx31.Controls.Add(this.userinFrameCornerRadiusSlider);
+            this.panelEx31.Controls.Add(this.userinFrameCornerRadiusDoubleInput);
+            this.panelEx31.DisabledBackColor = System.Drawing.Color.Empty;
+            this.panelEx31.Location = new System.Drawing.Point(60, 38);
+            this.panelEx31.Margin = new System.Windows.Forms.Padding(0);
+            this.panelEx31.Name = "panelEx31";
+            this.panelEx31.Size = new System.Drawing.Size(301, 28);
+            this.panelEx31.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.panelEx31.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.panelEx31.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.panelEx31.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.panelEx31.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.panelEx31.Style.GradientAngle = 90;
+            this.panelEx31.TabIndex = 1;
+            // userinFrameCornerRadiusSlider
+            this.userinFrameCornerRadiusSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.userinFrameCornerRadiusSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinFrameCornerRadiusSlider.FocusCuesEnabled = false;
+            this.userinFrameCornerRadiusSlider.LabelVisible = false;
+            this.userinFrameCornerRadiusSlider.Location = new System.Drawing.Point(68, 3);
+            this.userinFrameCornerRadiusSlider.Maximum = 10000;
+            this.userinFrameCornerRadiusSlider.Minimum = 1000;
+            this.userinFrameCornerRadiusSlider.Name = "userinFrameCornerRadiusSlider";
+            this.userinFrameCornerRadiusSlider.Size = new System.Drawing.Size(229, 23);
+            this.userinFrameCornerRadiusSlider.Step = 100;
+            this.userinFrameCornerRadiusSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.userinFrameCornerRadiusSlider.TabIndex = 2;
+            this.userinFrameCornerRadiusSlider.Value = 3200;
+            this.userinFrameCornerRadiusDoubleInput.BackgroundStyle.Class = "DateTimeInputBackground";
+            this.userinFrameCornerRadiusDoubleInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.userinFrameCornerRadiusDoubleInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
+            this.InitializeBusinessTab();
+            this.InitializeMitomeTab();
+            this.InitializeDateTab();
+            this.InitializeButtons();
+            this.InitializeForm();
+        }
 
-			this.panelEx5.CanvasColor = System.Drawing.SystemColors.Control;
-			this.panelEx5.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.panelEx5.Controls.Add(this.businessinFontRatioSlider);
-			this.panelEx5.Controls.Add(this.businessinFontRatioIntegerInput);
-			this.panelEx5.DisabledBackColor = System.Drawing.Color.Empty;
-			this.panelEx5.Location = new System.Drawing.Point(60, 268);
-			this.panelEx5.Margin = new System.Windows.Forms.Padding(0);
-			this.panelEx5.Name = "panelEx5";
-			this.panelEx5.Size = new System.Drawing.Size(301, 28);
-			this.panelEx5.Style.Alignment = System.Drawing.StringAlignment.Center;
-			this.panelEx5.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-			this.panelEx5.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-			this.panelEx5.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-			this.panelEx5.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-			this.panelEx5.Style.GradientAngle = 90;
-			this.panelEx5.TabIndex = 6;
-			this.businessinFontRatioSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			// 
-			// 
-			// 
-			this.businessinFontRatioSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinFontRatioSlider.FocusCuesEnabled = false;
-			this.businessinFontRatioSlider.LabelVisible = false;
-			this.businessinFontRatioSlider.Location = new System.Drawing.Point(68, 3);
-			this.businessinFontRatioSlider.Maximum = 200;
-			this.businessinFontRatioSlider.Minimum = 70;
-			this.businessinFontRatioSlider.Name = "businessinFontRatioSlider";
-			this.businessinFontRatioSlider.Size = new System.Drawing.Size(230, 23);
-			this.businessinFontRatioSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinFontRatioSlider.TabIndex = 2;
-			this.businessinFontRatioSlider.Value = 100;
-			// 
-			// 
-			// 
-			this.businessinFontRatioIntegerInput.BackgroundStyle.Class = "DateTimeInputBackground";
-			this.businessinFontRatioIntegerInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			// 
-			// 
-			// 
-			this.businessinFontRatioIntegerInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
-			this.businessinFontRatioIntegerInput.Location = new System.Drawing.Point(3, 2);
-			this.businessinFontRatioIntegerInput.MaxValue = 200;
-			this.businessinFontRatioIntegerInput.MinValue = 70;
-			this.businessinFontRatioIntegerInput.Name = "businessinFontRatioIntegerInput";
-			this.businessinFontRatioIntegerInput.ShowUpDown = true;
-			this.businessinFontRatioIntegerInput.Size = new System.Drawing.Size(61, 24);
-			this.businessinFontRatioIntegerInput.TabIndex = 1;
-			this.businessinFontRatioIntegerInput.Value = 100;
-			this.panelEx6.CanvasColor = System.Drawing.SystemColors.Control;
-			this.panelEx6.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.panelEx6.Controls.Add(this.businessinFrameWidthSlider);
-			this.panelEx6.Controls.Add(this.businessinFrameWidthDoubleInput);
-			this.panelEx6.DisabledBackColor = System.Drawing.Color.Empty;
-			this.panelEx6.Location = new System.Drawing.Point(60, 334);
-			this.panelEx6.Margin = new System.Windows.Forms.Padding(0);
-			this.panelEx6.Name = "panelEx6";
-			this.panelEx6.Size = new System.Drawing.Size(301, 28);
-			this.panelEx6.Style.Alignment = System.Drawing.StringAlignment.Center;
-			this.panelEx6.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-			this.panelEx6.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-			this.panelEx6.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-			this.panelEx6.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-			this.panelEx6.Style.GradientAngle = 90;
-			this.panelEx6.TabIndex = 8;
-			this.businessinFrameWidthSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			// 
-			// 
-			// 
-			this.businessinFrameWidthSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinFrameWidthSlider.FocusCuesEnabled = false;
-			this.businessinFrameWidthSlider.LabelVisible = false;
-			this.businessinFrameWidthSlider.Location = new System.Drawing.Point(68, 3);
-			this.businessinFrameWidthSlider.Maximum = 1000;
-			this.businessinFrameWidthSlider.Name = "businessinFrameWidthSlider";
-			this.businessinFrameWidthSlider.Size = new System.Drawing.Size(230, 23);
-			this.businessinFrameWidthSlider.Step = 100;
-			this.businessinFrameWidthSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinFrameWidthSlider.TabIndex = 2;
-			this.businessinFrameWidthSlider.Value = 400;
-			// 
-			// 
-			// 
-			this.businessinFrameWidthDoubleInput.BackgroundStyle.Class = "DateTimeInputBackground";
-			this.businessinFrameWidthDoubleInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			// 
-			// 
-			// 
-			this.businessinFrameWidthDoubleInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
-			this.businessinFrameWidthDoubleInput.Increment = 1;
-			this.businessinFrameWidthDoubleInput.Location = new System.Drawing.Point(3, 2);
-			this.businessinFrameWidthDoubleInput.MaxValue = 10;
-			this.businessinFrameWidthDoubleInput.MinValue = 0;
-			this.businessinFrameWidthDoubleInput.Name = "businessinFrameWidthDoubleInput";
-			this.businessinFrameWidthDoubleInput.ShowUpDown = true;
-			this.businessinFrameWidthDoubleInput.Size = new System.Drawing.Size(61, 24);
-			this.businessinFrameWidthDoubleInput.TabIndex = 1;
-			this.businessinFrameWidthDoubleInput.Value = 4;
-			this.panelEx7.CanvasColor = System.Drawing.SystemColors.Control;
-			this.panelEx7.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.panelEx7.Controls.Add(this.businessinHoarseSlider);
-			this.panelEx7.Controls.Add(this.businessinHoarseIntegerInput);
-			this.panelEx7.DisabledBackColor = System.Drawing.Color.Empty;
-			this.panelEx7.Location = new System.Drawing.Point(60, 370);
-			this.panelEx7.Margin = new System.Windows.Forms.Padding(0);
-			this.panelEx7.Name = "panelEx7";
-			this.panelEx7.Size = new System.Drawing.Size(301, 28);
-			this.panelEx7.Style.Alignment = System.Drawing.StringAlignment.Center;
-			this.panelEx7.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-			this.panelEx7.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-			this.panelEx7.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-			this.panelEx7.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-			this.panelEx7.Style.GradientAngle = 90;
-			this.panelEx7.TabIndex = 9;
-			this.businessinHoarseSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-			// 
-			// 
-			// 
-			this.businessinHoarseSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinHoarseSlider.FocusCuesEnabled = false;
-			this.businessinHoarseSlider.LabelVisible = false;
-			this.businessinHoarseSlider.Location = new System.Drawing.Point(68, 3);
-			this.businessinHoarseSlider.Name = "businessinHoarseSlider";
-			this.businessinHoarseSlider.Size = new System.Drawing.Size(230, 23);
-			this.businessinHoarseSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinHoarseSlider.TabIndex = 2;
-			this.businessinHoarseSlider.Value = 0;
-			// 
-			// 
-			// 
-			this.businessinHoarseIntegerInput.BackgroundStyle.Class = "DateTimeInputBackground";
-			this.businessinHoarseIntegerInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			// 
-			// 
-			// 
-			this.businessinHoarseIntegerInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
-			this.businessinHoarseIntegerInput.Location = new System.Drawing.Point(3, 2);
-			this.businessinHoarseIntegerInput.MaxValue = 100;
-			this.businessinHoarseIntegerInput.MinValue = 0;
-			this.businessinHoarseIntegerInput.Name = "businessinHoarseIntegerInput";
-			this.businessinHoarseIntegerInput.ShowUpDown = true;
-			this.businessinHoarseIntegerInput.Size = new System.Drawing.Size(61, 24);
-			this.businessinHoarseIntegerInput.TabIndex = 1;
-			this.panelEx30.CanvasColor = System.Drawing.SystemColors.Control;
-			this.panelEx30.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.panelEx30.Controls.Add(this.businessinFrameCornerRadiusSlider);
-			this.panelEx30.Controls.Add(this.businessinFrameCornerRadiusDoubleInput);
-			this.panelEx30.DisabledBackColor = System.Drawing.Color.Empty;
-			this.panelEx30.Location = new System.Drawing.Point(60, 172);
-			this.panelEx30.Margin = new System.Windows.Forms.Padding(0);
-			this.panelEx30.Name = "panelEx30";
-			this.panelEx30.Size = new System.Drawing.Size(301, 28);
-			this.panelEx30.Style.Alignment = System.Drawing.StringAlignment.Center;
-			this.panelEx30.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-			this.panelEx30.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-			this.panelEx30.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-			this.panelEx30.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-			this.panelEx30.Style.GradientAngle = 90;
-			this.panelEx30.TabIndex = 3;
-			this.businessinFrameCornerRadiusSlider.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-			| System.Windows.Forms.AnchorStyles.Right)));
-			// 
-			// 
-			// 
-			this.businessinFrameCornerRadiusSlider.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			this.businessinFrameCornerRadiusSlider.FocusCuesEnabled = false;
-			this.businessinFrameCornerRadiusSlider.LabelVisible = false;
-			this.businessinFrameCornerRadiusSlider.Location = new System.Drawing.Point(68, 3);
-			this.businessinFrameCornerRadiusSlider.Maximum = 10000;
-			this.businessinFrameCornerRadiusSlider.Minimum = 1000;
-			this.businessinFrameCornerRadiusSlider.Name = "businessinFrameCornerRadiusSlider";
-			this.businessinFrameCornerRadiusSlider.Size = new System.Drawing.Size(229, 23);
-			this.businessinFrameCornerRadiusSlider.Step = 100;
-			this.businessinFrameCornerRadiusSlider.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.businessinFrameCornerRadiusSlider.TabIndex = 2;
-			this.businessinFrameCornerRadiusSlider.Value = 3200;
-			// 
-			// 
-			// 
-			this.businessinFrameCornerRadiusDoubleInput.BackgroundStyle.Class = "DateTimeInputBackground";
-			this.businessinFrameCornerRadiusDoubleInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			// 
-			// 
-			// 
-			this.businessinFrameCornerRadiusDoubleInput.ButtonFreeText.Shortcut = DevComponents.DotNetBar.eShortcut.F2;
-			this.businessinFrameCornerRadiusDoubleInput.Increment = 1;
-			this.businessinFrameCornerRadiusDoubleInput.Location = new System.Drawing.Point(3, 2);
-			this.businessinFrameCornerRadiusDoubleInput.MaxValue = 100;
-			this.businessinFrameCornerRadiusDoubleInput.MinValue = 10;
-			this.businessinFrameCornerRadiusDoubleInput.Name = "businessinFrameCornerRadiusDoubleInput";
-			this.businessinFrameCornerRadiusDoubleInput.ShowUpDown = true;
-			this.businessinFrameCornerRadiusDoubleInput.Size = new System.Drawing.Size(61, 24);
-			this.businessinFrameCornerRadiusDoubleInput.TabIndex = 1;
-			this.businessinFrameCornerRadiusDoubleInput.Value = 32;
-			this.layoutGroup6.Appearance = DevComponents.DotNetBar.Layout.eGroupAppearance.Panel;
-			this.layoutGroup6.Height = 100;
-			this.layoutGroup6.HeightType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutGroup6.Items.AddRange(new DevComponents.DotNetBar.Layout.LayoutItemBase[] {
-			this.layoutControlItem27,
-			this.layoutControlItem29,
-			this.layoutControlItem54,
-			this.layoutControlItem223,
-			this.layoutControlItem32,
-			this.layoutControlItem95,
-			this.layoutControlItem188,
-			this.layoutControlItem34,
-			this.layoutControlItem191,
-			this.layoutControlItem197,
-			this.layoutControlItem59,
-			this.layoutControlItem106,
-			this.layoutControlItem26});
-			this.layoutGroup6.MinSize = new System.Drawing.Size(120, 32);
-			this.layoutGroup6.Name = "layoutGroup6";
-			this.layoutGroup6.TextPosition = DevComponents.DotNetBar.Layout.eLayoutPosition.Left;
-			this.layoutGroup6.Width = 100;
-			this.layoutGroup6.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem27.Control = this.businessinStringTextBox;
-			this.layoutControlItem27.Height = 104;
-			this.layoutControlItem27.MinSize = new System.Drawing.Size(120, 0);
-			this.layoutControlItem27.Name = "layoutControlItem27";
-			this.layoutControlItem27.Text = "文字";
-			this.layoutControlItem27.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem27.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Top;
-			this.layoutControlItem27.Width = 100;
-			this.layoutControlItem27.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem29.Control = this.businessinDirectComboBox;
-			this.layoutControlItem29.Height = 30;
-			this.layoutControlItem29.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem29.Name = "layoutControlItem29";
-			this.layoutControlItem29.Text = "文字方向";
-			this.layoutControlItem29.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem29.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem29.Width = 100;
-			this.layoutControlItem29.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem54.Control = this.businessinFrameComboBox;
-			this.layoutControlItem54.Height = 30;
-			this.layoutControlItem54.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem54.Name = "layoutControlItem54";
-			this.layoutControlItem54.Text = "枠の型";
-			this.layoutControlItem54.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem54.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem54.Width = 100;
-			this.layoutControlItem54.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem223.Control = this.panelEx30;
-			this.layoutControlItem223.Height = 36;
-			this.layoutControlItem223.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem223.Name = "layoutControlItem223";
-			this.layoutControlItem223.Text = "角丸半径";
-			this.layoutControlItem223.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem223.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem223.Width = 100;
-			this.layoutControlItem223.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem32.Control = this.businessinFontComboBox;
-			this.layoutControlItem32.Height = 30;
-			this.layoutControlItem32.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem32.Name = "layoutControlItem32";
-			this.layoutControlItem32.Text = "フォント";
-			this.layoutControlItem32.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem32.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem32.Width = 100;
-			this.layoutControlItem32.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem95.Control = this.businessinFontBoldSwitchButton;
-			this.layoutControlItem95.Height = 30;
-			this.layoutControlItem95.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem95.Name = "layoutControlItem95";
-			this.layoutControlItem95.Text = "太字";
-			this.layoutControlItem95.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem95.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem95.Width = 100;
-			this.layoutControlItem95.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem188.Control = this.panelEx5;
-			this.layoutControlItem188.Height = 36;
-			this.layoutControlItem188.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem188.Name = "layoutControlItem188";
-			this.layoutControlItem188.Text = "文字の\r\n大きさ";
-			this.layoutControlItem188.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem188.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem188.Width = 100;
-			this.layoutControlItem188.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem34.Control = this.businessinColorPickerButton;
-			this.layoutControlItem34.Height = 30;
-			this.layoutControlItem34.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem34.Name = "layoutControlItem34";
-			this.layoutControlItem34.Text = "色";
-			this.layoutControlItem34.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem34.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem34.Width = 100;
-			this.layoutControlItem34.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem191.Control = this.panelEx6;
-			this.layoutControlItem191.Height = 36;
-			this.layoutControlItem191.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem191.Name = "layoutControlItem191";
-			this.layoutControlItem191.Text = "枠線幅";
-			this.layoutControlItem191.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem191.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem191.Width = 100;
-			this.layoutControlItem191.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem197.Control = this.panelEx7;
-			this.layoutControlItem197.Height = 36;
-			this.layoutControlItem197.MinSize = new System.Drawing.Size(32, 20);
-			this.layoutControlItem197.Name = "layoutControlItem197";
-			this.layoutControlItem197.Text = "かすれ";
-			this.layoutControlItem197.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem197.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem197.Width = 100;
-			this.layoutControlItem197.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem59.Control = this.businessinOutlinedSwitchButton;
-			this.layoutControlItem59.Height = 30;
-			this.layoutControlItem59.MinSize = new System.Drawing.Size(64, 18);
-			this.layoutControlItem59.Name = "layoutControlItem59";
-			this.layoutControlItem59.Text = "白抜き";
-			this.layoutControlItem59.TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
-			this.layoutControlItem59.TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Center;
-			this.layoutControlItem59.Width = 100;
-			this.layoutControlItem59.WidthType = DevComponents.DotNetBar.Layout.eLayoutSizeType.Percent;
-			this.layoutControlItem106.Control = this.businessinClipFrameSwitchButton;
-		}
-	}
+        #endregion
+    }
 }

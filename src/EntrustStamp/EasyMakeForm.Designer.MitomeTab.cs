@@ -2,7 +2,7 @@ namespace EntrustStamp
 {
     public partial class EasyMakeForm
     {
-        private void InitializeComponentPart3()
+        private void InitializeMitomeTab()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EasyMakeForm));
             DevComponents.DotNetBar.Layout.Background background1 = new DevComponents.DotNetBar.Layout.Background();

@@ -13,7 +13,7 @@ namespace EntrustStamp
         /// <summary>
         /// Last setup step: finishes layout items and the form, then resumes every tab's layout.
         /// </summary>
-        private void InitializeComponentPart6()
+        private void InitializeForm()
         {
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)this.layoutControlItem104).TextAlignment = DevComponents.DotNetBar.Layout.eTextAlignment.Center;
             ((DevComponents.DotNetBar.Layout.LayoutItemBase)this.layoutControlItem104).TextLineAlignment = DevComponents.DotNetBar.Layout.eTextLineAlignment.Middle;

@@ -14,7 +14,7 @@ namespace EntrustStamp
 		/// Frame width and corner radius sliders run at 100 times their number inputs, e.g. 3200
 		/// for 32.
 		/// </summary>
-		private void InitializeComponentPart4() {
+		private void InitializeDateTab() {
 			var xx = new System.ComponentModel.ComponentResourceManager(typeof(EasyMakeForm));
 			this.layoutControl2.LabelFont = new System.Drawing.Font("メイリオ", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))));
 			this.layoutControl2.Location = new System.Drawing.Point(3, 3);

@@ -14,7 +14,7 @@ namespace EntrustStamp
         /// <summary>
         /// Register closes the dialog with OK, cancel with Cancel; detail edit sets no result.
         /// </summary>
-        private void InitializeComponentPart5()
+        private void InitializeButtons()
         {
             CO2DVector zoomFactor = new CO2DVector();
             this.layoutControlItem24.Width = 100;
