@@ -134,7 +134,7 @@ namespace EntrustStamp
         /// <summary>
         /// リサイズ時にプレビューの縦横比を保ち、倍率を合わせる
         /// </summary>
-        private void eh()
+        private void keepPreviewAspect()
         {
             int width = Math.Min(stampPreviewCanvas.Width, (int)(stampPreviewCanvas.Height * fixedAspect));
             stampPreviewCanvas.Size = new System.Drawing.Size(width, (int)(width / fixedAspect));

@@ -15,7 +15,7 @@ namespace EntrustStamp
 		/// for 32.
 		/// </summary>
 		private void InitializeDateTab() {
-			var xx = new System.ComponentModel.ComponentResourceManager(typeof(EasyMakeForm));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EasyMakeForm));
 			this.layoutControl2.LabelFont = new System.Drawing.Font("メイリオ", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold))));
 			this.layoutControl2.Location = new System.Drawing.Point(3, 3);
 			this.layoutControl2.Name = "layoutControl2";
@@ -333,7 +333,7 @@ namespace EntrustStamp
 			this.datainColorPickerButton.AutoExpandOnClick = true;
 			this.datainColorPickerButton.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
 			this.datainColorPickerButton.FocusCuesEnabled = false;
-			this.datainColorPickerButton.Image = ((System.Drawing.Image)(xx.GetObject("datainColorPickerButton.Image")));
+			this.datainColorPickerButton.Image = ((System.Drawing.Image)(resources.GetObject("datainColorPickerButton.Image")));
 			this.datainColorPickerButton.Location = new System.Drawing.Point(60, 636);
 			this.datainColorPickerButton.Margin = new System.Windows.Forms.Padding(0);
 			this.datainColorPickerButton.MaximumSize = new System.Drawing.Size(80, 0);

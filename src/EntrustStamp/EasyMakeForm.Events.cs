@@ -29,7 +29,7 @@ namespace EntrustStamp
             //比率を取る（アスペクト比を固定したい場合に使う)
             fixedAspect = (float)stampPreviewCanvas.Width / (float)stampPreviewCanvas.Height;
             //リサイズ時に縦横比を固定
-            this.SizeChanged += (o, e) => { eh(); };
+            this.SizeChanged += (o, e) => { keepPreviewAspect(); };
             //ロードイベントでフラグを降ろす
             this.Load += (o, e) => { this.isEdited = false; };
 
@@ -864,7 +864,7 @@ namespace EntrustStamp
             {
                 // Draw a checker pattern with 8-pixel cells behind the preview so that transparent
                 // areas can be seen.
-                MainForm.DrawChecker(e.Graphics, stampPreviewCanvas.Width, stampPreviewCanvas.Height, 8, 0, 0);
+                MainForm.DrawChecker(e.Graphics, stampPreviewCanvas.Width, stampPreviewCanvas.Height, CHECKER_EDGE, 0, 0);
             };
 
             //詳細の編集処理
@@ -918,7 +918,7 @@ namespace EntrustStamp
             //コントロールの展開等を必要とする
             updateControls();
             //リサイズ時に縦横比を固定
-            eh();
+            keepPreviewAspect();
         }
 
 

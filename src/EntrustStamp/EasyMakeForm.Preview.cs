@@ -12,12 +12,12 @@ namespace EntrustStamp
 
     public partial class EasyMakeForm : Form
     {
-        public static int PreviewWidth = 0x100;
-        public static int PreviewHeight = 0x100;
-        public static int PreviewFrameWidth = 0xf4;
-        public static int PreviewFrameHeight = 0xf4;
+        public static int PreviewWidth = 256;
+        public static int PreviewHeight = 256;
+        public static int PreviewFrameWidth = 244;
+        public static int PreviewFrameHeight = 244;
         public static int CHECKER_EDGE = 8;
-        public static Color INIT_STAMP_COLOR = Color.FromArgb(0xd9, 0x42, 0x36);
+        public static Color INIT_STAMP_COLOR = Color.FromArgb(217, 66, 54);
 
         protected static List<ComboItem> systemFontComboBoxItems = new List<ComboItem>();
         /// <summary>
@@ -63,10 +63,10 @@ namespace EntrustStamp
 
         private void UpdatePreviewZoomFactor()
         {
-            // The divisor matches the 256-pixel PreviewWidth, so a 512-wide canvas gives a zoom of
-            // 2.0; the two axes scale separately and may distort.
-            this.stampPreviewCanvas.ZoomFactor.X = ((double)this.stampPreviewCanvas.ClientSize.Width) / ((double)0x100);
-            this.stampPreviewCanvas.ZoomFactor.Y = ((double)this.stampPreviewCanvas.ClientSize.Height) / ((double)0x100);
+            // The divisors are the 256-pixel PreviewWidth and PreviewHeight, so a 512-wide canvas
+            // gives a zoom of 2.0; the two axes scale separately and may distort.
+            this.stampPreviewCanvas.ZoomFactor.X = (double)this.stampPreviewCanvas.ClientSize.Width / PreviewWidth;
+            this.stampPreviewCanvas.ZoomFactor.Y = (double)this.stampPreviewCanvas.ClientSize.Height / PreviewHeight;
             // Repaint so the new zoom shows at once.
             this.stampPreviewCanvas.Invalidate();
         }
