@@ -7,8 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
-
-using DalvaNo;
 using DalvaNo.VelteTia;
 using DalvaNo.COMath;
 

@@ -1,6 +1,5 @@
 namespace EntrustStamp
 {
-    using System;
     using System.Windows.Forms;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Layout;

@@ -1,9 +1,4 @@
-using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
-
-using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
 
 namespace EntrustStamp
 {

@@ -1,14 +1,11 @@
 namespace EntrustStamp
 {
-    using DevComponents.DotNetBar;
     using DevComponents.Editors;
     using System.Collections.Generic;
     using System.Drawing;
-    using System.Drawing.Drawing2D;
     using System.Drawing.Text;
     using System.Threading.Tasks;
     using System.Windows.Forms;
-    using System.Xml.Linq;
 
     public partial class EasyMakeForm : Form
     {

@@ -3,9 +3,6 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Layout;
 using DevComponents.Editors;
 using System.ComponentModel;
-using System.Drawing.Drawing2D;
-using System.Drawing.Text;
-using System.IO.Ports;
 using System.Windows.Forms;
 
 namespace EntrustStamp

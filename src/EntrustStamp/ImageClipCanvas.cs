@@ -1,9 +1,6 @@
 using System;
-using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-
-using DalvaNo;
 using DalvaNo.COMath;
 using DalvaNo.VelteTia;
 using System.Windows.Forms;

@@ -1,12 +1,8 @@
-using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
-using Label = DevComponents.DotNetBar.LabelX;
 
 namespace EntrustStamp
 {
@@ -52,10 +48,10 @@ namespace EntrustStamp
                 //Office2007RendererにColorTable追加
                 if (DevComponents.DotNetBar.Rendering.GlobalManager.Renderer is Office2007Renderer)
                 {
-                    Office2007Renderer GMR_type = GlobalManager.Renderer as Office2007Renderer;
+                    Office2007Renderer renderer = GlobalManager.Renderer as Office2007Renderer;
                     // A table with this name already exists, so it is reused as is; changing
                     // TextColor later does not update an already registered table.
-                    if (GMR_type.ColorTable.ButtonItemColors.Contains(ct.Name)) return;
+                    if (renderer.ColorTable.ButtonItemColors.Contains(ct.Name)) return;
                     // Pressed and checked states are darker by 40 per channel, or by 60 for white,
                     // clamped at 0. Example: (160, 46, 46) becomes (120, 6, 6).
                     int Mod_col = basicColor == Color.White ? 60 : 40;
@@ -112,7 +108,7 @@ namespace EntrustStamp
                     // The table is added only while the global renderer is an Office2007Renderer;
                     // with any other renderer no table is added, and CustomColorName names a table
                     // that does not exist.
-                    GMR_type.ColorTable.ButtonItemColors.Add(ct);
+                    renderer.ColorTable.ButtonItemColors.Add(ct);
                 }
             }
         }

@@ -5,8 +5,6 @@ using System.Drawing;
 using DalvaNo.VelteTia;
 using System.Text;
 using System.Xml.Linq;
-using System.Drawing.Imaging;
-using System.Drawing.Text;
 using System.Globalization;
 
 namespace EntrustStamp {

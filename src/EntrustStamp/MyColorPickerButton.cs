@@ -53,7 +53,7 @@ namespace EntrustStamp
                     g.DrawRectangle(p, new Rectangle(0, 0, bmp.Width - 1, bmp.Height - 1));
                 }
             }
-            base.Image = (Image)bmp;
+            base.Image = bmp;
         }
         /// <summary> 色選択変更イベント時の処理 </summary>
         /// <param name="e"> 通常のイベント引数</param>

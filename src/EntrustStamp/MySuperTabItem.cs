@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using DevComponents.DotNetBar;
-using Label = DevComponents.DotNetBar.LabelX;
 
 namespace EntrustStamp
 {

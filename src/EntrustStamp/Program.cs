@@ -1,16 +1,10 @@
 using DevComponents.DotNetBar;
 using System;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 using System.Management;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using VelteTia = DalvaNo.VelteTia;
-using DalvaNo;
 
 namespace EntrustStamp
 {
@@ -52,7 +46,7 @@ namespace EntrustStamp
 		[STAThread]
 		static void Main()
 		{
-			Func<bool> executeIfIsOnTaskbar = ()=>
+			Func<bool> activateRunningInstance = ()=>
 			{
 				Func<int , bool> isMyProcess = ( processId )=>
 				{
@@ -141,7 +135,7 @@ namespace EntrustStamp
 
 				return false;
 			};
-			if( executeIfIsOnTaskbar() ){
+			if( activateRunningInstance() ){
 				return;
 			}
 

@@ -68,9 +68,9 @@ namespace EntrustStamp
 					IntPtr hd = graphics.GetHdc();
 					// The metafile is written to a randomly named temp file because the drop
 					// target receives it as a file path rather than as in-memory data.
-					string encryptFile = Path.Combine( MainForm.TEMP_FOLDER_PATH , Path.GetRandomFileName() ) + ".emf";
-					using( Metafile simpleMetafile1 = new Metafile( encryptFile , hd ) ){
-						using( Graphics grfxMeta = Graphics.FromImage(simpleMetafile1) ){
+					string emfFilePath = Path.Combine( MainForm.TEMP_FOLDER_PATH , Path.GetRandomFileName() ) + ".emf";
+					using( Metafile metafile = new Metafile( emfFilePath , hd ) ){
+						using( Graphics grfxMeta = Graphics.FromImage(metafile) ){
 
 							// 拡大して貼り付けるのでmmに換算
 							Matrix matBase = new Matrix();
@@ -89,14 +89,14 @@ namespace EntrustStamp
 						}
 					}
 
-					string[] fdstr = new string[]{ encryptFile };
+					string[] fdstr = new string[]{ emfFilePath };
 					DataObject data = new DataObject( DataFormats.FileDrop , fdstr );
 					// An empty text format is offered alongside the file so that targets reading
 					// text receive an empty string.
 					data.SetData( DataFormats.Text , "" );							// メタファイルパラメータから取ってる分が MeisaiTextProcess で空文字処理に引っかかるため
 					// The bitmap is read back from the finished file, so this must come after the
 					// metafile and its Graphics are disposed and flushed.
-					using( FileStream fs = new FileStream(encryptFile,FileMode.Open,FileAccess.Read) ){
+					using( FileStream fs = new FileStream(emfFilePath,FileMode.Open,FileAccess.Read) ){
 						data.SetData( DataFormats.Bitmap , Bitmap.FromStream(fs) );
 					}
 					// The drag starts from the parent control, and the effect list leaves the
@@ -139,7 +139,7 @@ namespace EntrustStamp
 			drawElements.Clear();
 
 			// 公印の描画要素を作り、CanvasのDrawElementを作る
-			int currentPage = 0;
+			int stampCount = 0;
 			foreach( StampEntityBase stampEntity in mainForm.StampEntities ){
 				List<VelteTia.CODrawElement> stampDrawElements = mainForm.BuildDrawElement( stampEntity , false );
 
@@ -191,9 +191,9 @@ namespace EntrustStamp
 				//}
 
 				// パネルのサムネイル作成するのはMAX3つ
-				currentPage++;
+				stampCount++;
 				// In panel mode at most three stamps are shown, matching the fixed three columns.
-				if( IsPanelized && currentPage >= 3 )	break;
+				if( IsPanelized && stampCount >= 3 )	break;
 			}
 
 			rebuildDrawItems();
@@ -208,9 +208,9 @@ namespace EntrustStamp
 			Graphics grfx			= CreateGraphics();
 			grfx.Dispose();
 
-			// getColumnCount returns the number of lines of thumbnails; with 7 items, 3 per line,
+			// getRowCount returns the number of rows of thumbnails; with 7 items, 3 per line,
 			// width 100, interval 10 and no margins, height is 3*110-10 = 320.
-			int minDrawHeight		= TopMargin + BottomMargin + getColumnCount() * (elementSize.Height+ElementInterval) - ElementInterval;
+			int minDrawHeight		= TopMargin + BottomMargin + getRowCount() * (elementSize.Height+ElementInterval) - ElementInterval;
 			AutoScrollMinSize		= new Size( 0 , minDrawHeight );
 		}
 
@@ -218,7 +218,7 @@ namespace EntrustStamp
 		/// <summary>
 		/// パネル表示の場合は3固定、そうでない場合はクライアント幅に収まる1行あたりの要素数を取得
 		/// </summary>
-		protected int getRowCount()
+		protected int getColumnCount()
 		{
 			if( IsPanelized ){
 				return 3;
@@ -226,13 +226,13 @@ namespace EntrustStamp
 			else{
 				// With width 340, margins 10 and 10 and an element plus interval of 110, this
 				// gives floor(320/110) = 2 per line; a width too narrow for one still gives 1.
-				int rt = (int)Math.Floor( (double)(ClientSize.Width-LeftMargin-RightMargin)/(double)(ElementWidth+ElementInterval) );
-				if( rt <= 0 )	rt = 1;
-				return rt;
+				int count = (int)Math.Floor( (double)(ClientSize.Width-LeftMargin-RightMargin)/(double)(ElementWidth+ElementInterval) );
+				if( count <= 0 )	count = 1;
+				return count;
 			}
 		}
 
-		protected int getColumnCount()
+		protected int getRowCount()
 		{
 			if( IsPanelized ){
 				return 1;
@@ -240,13 +240,13 @@ namespace EntrustStamp
 			else{
 				// Zero elements give a count of 0, so the scroll height becomes the margins minus
 				// one interval.
-				return (int)Math.Ceiling( (double)(drawElements.Count)/(double)getRowCount() );
+				return (int)Math.Ceiling( (double)(drawElements.Count)/(double)getColumnCount() );
 			}
 		}
 
 		protected void rebuildDrawItems()
 		{
-			int rowCount			= getRowCount();
+			int columnCount		= getColumnCount();
 			float currentY			= TopMargin;
 			Size elementSize		= new Size( ElementWidth , ElementWidth );
 
@@ -254,7 +254,7 @@ namespace EntrustStamp
 			for( int i=0 ; i < drawElements.Count ; i++ ){
 
 				// アイテムを配置
-				int currentColumn	= i % rowCount;
+				int currentColumn	= i % columnCount;
 				Matrix mat			= new Matrix();
 				mat.Translate( LeftMargin + currentColumn*(ElementWidth+ElementInterval) , currentY );
 				// Thumbnails are drawn at preview size, so they are scaled down to ElementWidth; a
@@ -263,7 +263,7 @@ namespace EntrustStamp
 				drawElements[i].Matrix = mat;
 
 				// 次列の位置を計算
-				if( currentColumn == rowCount-1 ){
+				if( currentColumn == columnCount-1 ){
 					currentY		+= elementSize.Height + ElementInterval;
 				}
 			}

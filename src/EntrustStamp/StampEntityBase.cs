@@ -1,6 +1,5 @@
 using DalvaNo.VelteTia;
 using DalvaNo.COMath;
-using DevComponents.DotNetBar;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -66,28 +65,28 @@ namespace EntrustStamp {
                 }
                 else {
                     var attr = element.Attribute("translationX");
-                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val0)) {
-                        translation.X = val0;
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var doubleValue)) {
+                        translation.X = doubleValue;
                     }
                     attr = element.Attribute("translationY");
-                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val0)) {
-                        translation.Y = val0;
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out doubleValue)) {
+                        translation.Y = doubleValue;
                     }
                     attr = element.Attribute("rotateDegree");
-                    if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val)) {
-                        rotateDegree = val;
+                    if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var floatValue)) {
+                        rotateDegree = floatValue;
                     }
                     attr = element.Attribute("shearX");
-                    if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val1)) {
-                        shearX = val1;
+                    if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out floatValue)) {
+                        shearX = floatValue;
                     }
                     attr = element.Attribute("scaleX");
-                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val0)) {
-                        scale.X = val0;
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out doubleValue)) {
+                        scale.X = doubleValue;
                     }
                     attr = element.Attribute("scaleY");
-                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val0)) {
-                        scale.Y = val0;
+                    if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out doubleValue)) {
+                        scale.Y = doubleValue;
                     }
                 }
             }
@@ -195,28 +194,28 @@ namespace EntrustStamp {
                     fontName = attr.Value;
                 }
                 attr = element.Attribute("isfontbold");
-                if (attr != null && bool.TryParse(attr.Value, out var val1)) {
-                    isFontBold = val1;
+                if (attr != null && bool.TryParse(attr.Value, out var boolValue)) {
+                    isFontBold = boolValue;
                 }
                 attr = element.Attribute("col");
-                if (attr != null && int.TryParse(attr.Value, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out int val2)) {
-                    col = Color.FromArgb(val2);
+                if (attr != null && int.TryParse(attr.Value, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out int argb)) {
+                    col = Color.FromArgb(argb);
                 }
                 attr = element.Attribute("thickness");
-                if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val3)) {
-                    thickness = val3;
+                if (attr != null && double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var doubleValue)) {
+                    thickness = doubleValue;
                 }
                 attr = element.Attribute("blur");
-                if (attr != null && int.TryParse(attr.Value, out var val4)) {
-                    blur = val4;
+                if (attr != null && int.TryParse(attr.Value, out var intValue)) {
+                    blur = intValue;
                 }
                 attr = element.Attribute("pasteEdge");
-                if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var val5)) {
-                    pasteEdge = val5;
+                if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var floatValue)) {
+                    pasteEdge = floatValue;
                 }
                 attr = element.Attribute("isoutlined");
-                if (attr != null && bool.TryParse(attr.Value, out var val6)) {
-                    isOutlined = val6;
+                if (attr != null && bool.TryParse(attr.Value, out boolValue)) {
+                    isOutlined = boolValue;
                 }
                 var transformsElement = element.Element("transforms");
                 if (transformsElement != null) {
@@ -229,8 +228,8 @@ namespace EntrustStamp {
                     }
                 }
                 attr = element.Attribute("clipFrame");
-                if (attr != null && bool.TryParse(attr.Value, out var val7)) {
-                    clipFrame = val7;
+                if (attr != null && bool.TryParse(attr.Value, out boolValue)) {
+                    clipFrame = boolValue;
                 }
             }
         }
@@ -241,8 +240,7 @@ namespace EntrustStamp {
         /// </summary>
         protected void embedOutline(List<CODrawElement> drawElements, CODrawElement frameDe) {
             if (isOutlined) {
-                object tag = frameDe.Tag;
-                var outlineInfo = tag as Tuple<GraphicsPath, List<CODrawElement>>;
+                var outlineInfo = frameDe.Tag as Tuple<GraphicsPath, List<CODrawElement>>;
                 if (outlineInfo != null && outlineInfo.Item2 != null) {
                     drawElements.ForEach(de => {
                         if (de != frameDe) {
@@ -334,8 +332,7 @@ namespace EntrustStamp {
                     points[ii].Y += (float)((rand1.NextDouble() - 0.5) * 4) * scaleY;
                 }
             }
-            var gpnew = new GraphicsPath(points, types, fillMode);
-            return gpnew;
+            return new GraphicsPath(points, types, fillMode);
         }
         protected CODrawElement makeGenericDrawElement(GraphicsPath gp, bool isRandomPaste, bool broken) {
             var drawElement = new CODrawElement();

@@ -1,16 +1,15 @@
-  using System;
-  using System.Collections.Generic;
-  using System.Linq;
-  using System.Text;
-  using System.Xml.Linq;
-  using System.Drawing;
-  using System.Drawing.Drawing2D;
-  using System.Globalization;
-  using DalvaNo;
-  using DalvaNo.VelteTia;
-  using DalvaNo.COMath;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Globalization;
+using DalvaNo.VelteTia;
+using DalvaNo.COMath;
 
-  namespace EntrustStamp
+namespace EntrustStamp
   {
     public class UserStamp : StampEntityBase
     {
