@@ -155,7 +155,7 @@ namespace EntrustStamp {
         /// rect starts at the shifted line and moves right by the gap plus the suffix width plus
         /// half the width difference.
         /// </summary>
-        private void containSuffix(ref RectangleF basicRect, ref RectangleF textRect, ref RectangleF suffixRect, float ratio, float space, List<CODrawElement> drawElements, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isRandomPaste) {
+        private void containUpperSuffix(ref RectangleF basicRect, ref RectangleF textRect, ref RectangleF suffixRect, float ratio, float space, List<CODrawElement> drawElements, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isRandomPaste) {
             basicRect.Inflate(basicRect.Width * ratio - basicRect.Width, 0);
             textRect.Inflate(textRect.Width * ratio - textRect.Width, 0);
             suffixRect.Inflate(suffixRect.Width * ratio - suffixRect.Width, 0);
@@ -170,9 +170,9 @@ namespace EntrustStamp {
         }
 
         /// <summary>
-        /// Same layout as containSuffix, using the middle line's text, suffix, font and weight.
+        /// Same layout as containUpperSuffix, using the middle line's text, suffix, font and weight.
         /// </summary>
-        private void containSuffix2(ref RectangleF basicRect, ref RectangleF textRect, ref RectangleF suffixRect, float ratio, float space, List<CODrawElement> drawElements, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isRandomPaste) {
+        private void containMiddleSuffix(ref RectangleF basicRect, ref RectangleF textRect, ref RectangleF suffixRect, float ratio, float space, List<CODrawElement> drawElements, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isRandomPaste) {
             basicRect.Inflate(basicRect.Width * ratio - basicRect.Width, 0);
             textRect.Inflate(textRect.Width * ratio - textRect.Width, 0);
             suffixRect.Inflate(suffixRect.Width * ratio - suffixRect.Width, 0);
@@ -185,9 +185,9 @@ namespace EntrustStamp {
         }
 
         /// <summary>
-        /// Same layout as containSuffix, using the lower line's text, suffix, font and weight.
+        /// Same layout as containUpperSuffix, using the lower line's text, suffix, font and weight.
         /// </summary>
-        private void containSuffix3(ref RectangleF basicRect, ref RectangleF textRect, ref RectangleF suffixRect, float ratio, float space, List<CODrawElement> drawElements, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isRandomPaste) {
+        private void containLowerSuffix(ref RectangleF basicRect, ref RectangleF textRect, ref RectangleF suffixRect, float ratio, float space, List<CODrawElement> drawElements, Func<Graphics, string, RectangleF, string, FontStyle, int, Font> convertFontProc, bool isRandomPaste) {
             basicRect.Inflate(basicRect.Width * ratio - basicRect.Width, 0);
             textRect.Inflate(textRect.Width * ratio - textRect.Width, 0);
             suffixRect.Inflate(suffixRect.Width * ratio - suffixRect.Width, 0);
@@ -268,7 +268,7 @@ namespace EntrustStamp {
             CODrawElement upperStampRepresentation = makeTextDrawElement(checkText(text, ref upper, drawElements, isRandomPaste), upper, fontName, isFontBold ? FontStyle.Bold : FontStyle.Regular, 100, convertFontProc, false, isRandomPaste);
 
             // The text and suffix are built first only to measure them; neither measurement is
-            // added. containSuffix adds the final pair instead.
+            // added. containUpperSuffix adds the final pair instead.
             if (upperSuffix.Length > 0) {
                 float space = 10;
                 using (Graphics g = MainForm.Form.CreateGraphics()) {
@@ -281,9 +281,9 @@ namespace EntrustStamp {
                     // Otherwise ratio 1 keeps them unchanged.
                     if (upperStampRepresentationRect.Width + upperSuffixStampRepresentationRect.Width + space > upper.Width) {
                         float ratio = upper.Width / (upperStampRepresentationRect.Width + upperSuffixStampRepresentationRect.Width + space);
-                        containSuffix(ref upper, ref upperStampRepresentationRect, ref upperSuffixStampRepresentationRect, ratio, space, drawElements, convertFontProc, isRandomPaste);
+                        containUpperSuffix(ref upper, ref upperStampRepresentationRect, ref upperSuffixStampRepresentationRect, ratio, space, drawElements, convertFontProc, isRandomPaste);
                     } else {
-                        containSuffix(ref upper, ref upperStampRepresentationRect, ref upperSuffixStampRepresentationRect, 1, space, drawElements, convertFontProc, isRandomPaste);
+                        containUpperSuffix(ref upper, ref upperStampRepresentationRect, ref upperSuffixStampRepresentationRect, 1, space, drawElements, convertFontProc, isRandomPaste);
                     }
                 }
             } else {
@@ -301,9 +301,9 @@ namespace EntrustStamp {
                     middleSuffixStampRepresentationRect.Inflate(middleSuffixStampRepresentationRect.Width * 1.1f - middleSuffixStampRepresentationRect.Width, 0);
                     if (middleStampRepresentationRect.Width + middleSuffixStampRepresentationRect.Width + space > middle.Width) {
                         float ratio = middle.Width / (middleStampRepresentationRect.Width + middleSuffixStampRepresentationRect.Width + space);
-                        containSuffix2(ref middle, ref middleStampRepresentationRect, ref middleSuffixStampRepresentationRect, ratio, space, drawElements, convertFontProc, isRandomPaste);
+                        containMiddleSuffix(ref middle, ref middleStampRepresentationRect, ref middleSuffixStampRepresentationRect, ratio, space, drawElements, convertFontProc, isRandomPaste);
                     } else {
-                        containSuffix2(ref middle, ref middleStampRepresentationRect, ref middleSuffixStampRepresentationRect, 1, space, drawElements, convertFontProc, isRandomPaste);
+                        containMiddleSuffix(ref middle, ref middleStampRepresentationRect, ref middleSuffixStampRepresentationRect, 1, space, drawElements, convertFontProc, isRandomPaste);
                     }
                 }
             } else {
@@ -321,9 +321,9 @@ namespace EntrustStamp {
                     lowerSuffixStampRepresentationRect.Inflate(lowerSuffixStampRepresentationRect.Width * 1.1f - lowerSuffixStampRepresentationRect.Width, 0);
                     if (lowerStampRepresentationRect.Width + lowerSuffixStampRepresentationRect.Width + space > lower.Width) {
                         float ratio = lower.Width / (lowerStampRepresentationRect.Width + lowerSuffixStampRepresentationRect.Width + space);
-                        containSuffix3(ref lower, ref lowerStampRepresentationRect, ref lowerSuffixStampRepresentationRect, ratio, space, drawElements, convertFontProc, isRandomPaste);
+                        containLowerSuffix(ref lower, ref lowerStampRepresentationRect, ref lowerSuffixStampRepresentationRect, ratio, space, drawElements, convertFontProc, isRandomPaste);
                     } else {
-                        containSuffix3(ref lower, ref lowerStampRepresentationRect, ref lowerSuffixStampRepresentationRect, 1, space, drawElements, convertFontProc, isRandomPaste);
+                        containLowerSuffix(ref lower, ref lowerStampRepresentationRect, ref lowerSuffixStampRepresentationRect, 1, space, drawElements, convertFontProc, isRandomPaste);
                     }
                 }
             } else {

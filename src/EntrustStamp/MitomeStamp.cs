@@ -87,13 +87,13 @@ namespace EntrustStamp {
                         // the width. For example, 3 characters in 244 give cells of ≈81.3.
                         float stampHeight = frameRect.Height / stringInfoLen;
                         for (int i = 0; i < stringInfoLen; i++) {
-                            String elementState = stringInfo.SubstringByTextElements(i, 1);
+                            String textElement = stringInfo.SubstringByTextElements(i, 1);
 
                             // Characters that encode to more than one Shift_JIS byte are passed
                             // with isRotate true; single-byte ones are not.
-                            bool isRotate = Encoding.GetEncoding("Shift_JIS").GetBytes(elementState).Length > 1;
+                            bool isRotate = Encoding.GetEncoding("Shift_JIS").GetBytes(textElement).Length > 1;
                             RectangleF rect = new RectangleF(frameRect.Left + (frameRect.Width - stampHeight) / 2, frameRect.Top + stampHeight * i, stampHeight, stampHeight);
-                            CODrawElement drawElement = makeTextDrawElement(elementState, rect, fontName, isFontBold ? FontStyle.Bold : FontStyle.Regular, fontRatio, convertFontProc, isRotate, isRandomPaste, frameMatrix);
+                            CODrawElement drawElement = makeTextDrawElement(textElement, rect, fontName, isFontBold ? FontStyle.Bold : FontStyle.Regular, fontRatio, convertFontProc, isRotate, isRandomPaste, frameMatrix);
                             drawElements.Add(drawElement);
                         }
                         break;
@@ -103,10 +103,10 @@ namespace EntrustStamp {
                 case 1: {
                         float stampWidth = frameRect.Width / stringInfoLen;
                         for (int i = 0; i < stringInfoLen; i++) {
-                            String elementState = stringInfo.SubstringByTextElements(i, 1);
+                            String textElement = stringInfo.SubstringByTextElements(i, 1);
 
                             RectangleF rect = new RectangleF(frameRect.Left + stampWidth * i, frameRect.Top + (frameRect.Height - stampWidth) / 2, stampWidth, stampWidth);
-                            CODrawElement drawElement = makeTextDrawElement(elementState, rect, fontName, isFontBold ? FontStyle.Bold : FontStyle.Regular, fontRatio, convertFontProc, false, isRandomPaste, frameMatrix);
+                            CODrawElement drawElement = makeTextDrawElement(textElement, rect, fontName, isFontBold ? FontStyle.Bold : FontStyle.Regular, fontRatio, convertFontProc, false, isRandomPaste, frameMatrix);
                             drawElements.Add(drawElement);
                         }
                         break;
@@ -116,10 +116,10 @@ namespace EntrustStamp {
                 case 2: {
                         float stampWidth = frameRect.Width / stringInfoLen;
                         for (int i = 0; i < stringInfoLen; i++) {
-                            String elementState = stringInfo.SubstringByTextElements(stringInfoLen - i - 1, 1);
+                            String textElement = stringInfo.SubstringByTextElements(stringInfoLen - i - 1, 1);
 
                             RectangleF rect = new RectangleF(frameRect.Left + stampWidth * i, frameRect.Top + (frameRect.Height - stampWidth) / 2, stampWidth, stampWidth);
-                            CODrawElement drawElement = makeTextDrawElement(elementState, rect, fontName, isFontBold ? FontStyle.Bold : FontStyle.Regular, fontRatio, convertFontProc, false, isRandomPaste, frameMatrix);
+                            CODrawElement drawElement = makeTextDrawElement(textElement, rect, fontName, isFontBold ? FontStyle.Bold : FontStyle.Regular, fontRatio, convertFontProc, false, isRandomPaste, frameMatrix);
                             drawElements.Add(drawElement);
                         }
                         break;
