@@ -245,23 +245,12 @@ namespace EntrustStamp
 						// because the split uses lines.Count.
 						float rectHeight = frameRect.Height / lineLength;
 
-						var textElementRectPairs = Enumerable.Range(0, lineLength)
-																				 .Select(textIndex => new
-																				 {
-																					 textIndex = textIndex,
-																					 str = strInfo.SubstringByTextElements(textIndex, 1)
-																				 })
-																				 .Select(a => new
-																				 {
-																					 a,
-																					 rectTop = frameRect.Top + rectHeight * a.textIndex
-																				 })
-																				 .Select(a => new
-																				 {
-																					 a,
-																					 strRect = new RectangleF(rectLeft, a.rectTop, rectWidth, rectHeight)
-																				 })
-																				 .Select(a => new { a.a.a.str, a.strRect });
+						var textElementRectPairs =
+							from textIndex in Enumerable.Range(0, lineLength)
+							let str = strInfo.SubstringByTextElements(textIndex, 1)
+							let rectTop = frameRect.Top + rectHeight * textIndex
+							let strRect = new RectangleF(rectLeft, rectTop, rectWidth, rectHeight)
+							select new { str, strRect };
 
 						addTextDrawElements(textElementRectPairs, true);
 					}
@@ -281,23 +270,12 @@ namespace EntrustStamp
 
 						float rectWidth = frameRect.Width / lineLength;
 
-						var textElementRectPairs = Enumerable.Range(0, lineLength)
-																				 .Select(textIndex => new
-																				 {
-																					 textIndex = textIndex,
-																					 str = strInfo.SubstringByTextElements(textIndex, 1)
-																				 })
-																				 .Select(a => new
-																				 {
-																					 a,
-																					 rectLeft = frameRect.Left + rectWidth * a.textIndex
-																				 })
-																				 .Select(a => new
-																				 {
-																					 a,
-																					 strRect = new RectangleF(a.rectLeft, rectTop, rectWidth, rectHeight)
-																				 })
-																				 .Select(a => new { a.a.a.str, a.strRect });
+						var textElementRectPairs =
+							from textIndex in Enumerable.Range(0, lineLength)
+							let str = strInfo.SubstringByTextElements(textIndex, 1)
+							let rectLeft = frameRect.Left + rectWidth * textIndex
+							let strRect = new RectangleF(rectLeft, rectTop, rectWidth, rectHeight)
+							select new { str, strRect };
 
 						addTextDrawElements(textElementRectPairs, false);
 					}

@@ -76,18 +76,18 @@ namespace EntrustStamp
             // Cells split the frame height evenly. Four characters in the 244 high frame give a
             // pitch of 61, with cells at tops 6, 67, 128 and 189.
             float pitch = (float)rectFrame.Height / (float)elmCnt;
-            var sirInitial =
+            var textElements =
               from ix in Enumerable.Range(0, elmCnt)
               select new { textIndex = ix, str = si.SubstringByTextElements(ix, 1) }
               ;
-            var sriRect =
-              from sir in sirInitial
-              let rectTop = (float)(rectFrame.Top + pitch * sir.textIndex)
+            var textElementRectPairs =
+              from element in textElements
+              let rectTop = (float)(rectFrame.Top + pitch * element.textIndex)
               let strRect = new RectangleF(rectFrame.Left, rectTop, (float)(rectFrame.Width), (float)pitch)
-              select new { str = sir.str, strRect }
+              select new { str = element.str, strRect }
               ;
 
-            makeString(sriRect, true);
+            makeString(textElementRectPairs, true);
           }
         } else {
           //
@@ -100,18 +100,18 @@ namespace EntrustStamp
           if (0 < elmCnt) {
             // Cells split the frame width evenly, from left to right across the 244 wide frame.
             float pitch = (float)rectFrame.Width / (float)elmCnt;
-            var sirInitial =
+            var textElements =
               from ix in Enumerable.Range(0, elmCnt)
               select new { textIndex = ix, str = si.SubstringByTextElements(ix, 1) }
               ;
-            var sriRect =
-              from sir in sirInitial
-              let rectLeft = (float)(rectFrame.Left + pitch * sir.textIndex)
+            var textElementRectPairs =
+              from element in textElements
+              let rectLeft = (float)(rectFrame.Left + pitch * element.textIndex)
               let strRect = new RectangleF(rectLeft, rectFrame.Top, (float)pitch, (float)(rectFrame.Height))
-              select new { str = sir.str, strRect }
+              select new { str = element.str, strRect }
               ;
 
-            makeString(sriRect, false);
+            makeString(textElementRectPairs, false);
           }
         }
 
@@ -253,17 +253,17 @@ namespace EntrustStamp
           //  make text into paths which is stretched if stretch == true.
           //------------------------------------------------------------------
           if (stretchText) {
-            List<dynamic> lstGfonts = new List<dynamic>();
-            foreach (var lir in query) {
+            List<dynamic> gpRects = new List<dynamic>();
+            foreach (var item in query) {
               //
               //  switch font direction & calculate width and height
               //
-              bool rotate = verticalCheck && Encoding.GetEncoding("Shift_JIS").GetBytes(lir.str).Length > 1;
+              bool rotate = verticalCheck && Encoding.GetEncoding("Shift_JIS").GetBytes(item.str).Length > 1;
               // Glyphs are built at 100% here and scaled later by the shared ratio, so fontRatio
               // is not applied twice.
               GraphicsPath gp = makeTextGraphicsPath(
-                  lir.str
-                , lir.strRect
+                  item.str
+                , item.strRect
                 , fontName
                , isFontBold ? FontStyle.Bold : FontStyle.Regular
                , 100
@@ -275,34 +275,34 @@ namespace EntrustStamp
               //  calculate Gfonts size
               //
 
-              float fontWidth = (float)(lir.strRect.Width * (float)fontRatio / 100f);
-              float fontHeight = (float)(lir.strRect.Height * (float)fontRatio / 100f);
-              float Xpoint = (float)(lir.strRect.X + ((lir.strRect.Width - fontWidth) / 2f));
-              float Ypoint = (float)(lir.strRect.Y + ((lir.strRect.Height - fontHeight) / 2f));
+              float fontWidth = (float)(item.strRect.Width * (float)fontRatio / 100f);
+              float fontHeight = (float)(item.strRect.Height * (float)fontRatio / 100f);
+              float Xpoint = (float)(item.strRect.X + ((item.strRect.Width - fontWidth) / 2f));
+              float Ypoint = (float)(item.strRect.Y + ((item.strRect.Height - fontHeight) / 2f));
               RectangleF rectFont = new RectangleF(Xpoint, Ypoint, fontWidth, fontHeight);
-              lstGfonts.Add(new { strGp = gp, strRect = rectFont });
+              gpRects.Add(new { strGp = gp, strRect = rectFont });
             }
 
             //
             //  calculate text ratio
             //
-            float minHorzRatio = (float)(lstGfonts.Min(gr => 0.9f * gr.strRect.Width / gr.strGp.GetBounds().Width));
-            float minVertRatio = (float)(lstGfonts.Min(gr => 0.9f * gr.strRect.Height / gr.strGp.GetBounds().Height));
+            float minHorzRatio = (float)(gpRects.Min(gr => 0.9f * gr.strRect.Width / gr.strGp.GetBounds().Width));
+            float minVertRatio = (float)(gpRects.Min(gr => 0.9f * gr.strRect.Height / gr.strGp.GetBounds().Height));
 
             //
             //  add text path to drawElements
             //
-            lstGfonts.ForEach(gr => {
+            gpRects.ForEach(gr => {
               // The scale is applied about the box centre: translate to the origin, scale, then
               // translate back. Otherwise scaling would also shift the glyph away from its cell.
-              Matrix trr = new Matrix();
+              Matrix matrix = new Matrix();
               float centerX = (float)(gr.strRect.Left + (gr.strRect.Width / 2f));
               float centerY = (float)(gr.strRect.Top + (gr.strRect.Height / 2f));
-              trr.Translate(centerX, centerY);
-              trr.Scale(minHorzRatio, minVertRatio);
-              trr.Translate(-centerX, -centerY);
-              gr.strGp.Transform(trr);
-              trr.Dispose();
+              matrix.Translate(centerX, centerY);
+              matrix.Scale(minHorzRatio, minVertRatio);
+              matrix.Translate(-centerX, -centerY);
+              gr.strGp.Transform(matrix);
+              matrix.Dispose();
               drawElements.Add(makeGenericDrawElement(gr.strGp, isRandomPaste, false));
             });
             return;
@@ -311,15 +311,15 @@ namespace EntrustStamp
           //
           //  when no stretch
           //
-          foreach (var lir in query) {
+          foreach (var item in query) {
               //
               //  switch font direction & calculate width and height
               //
-              bool rotate = verticalCheck && Encoding.GetEncoding("Shift_JIS").GetBytes(lir.str).Length > 1;
+              bool rotate = verticalCheck && Encoding.GetEncoding("Shift_JIS").GetBytes(item.str).Length > 1;
               // Without stretching, the element sizes the text itself from fontRatio.
               CODrawElement de = makeTextDrawElement(
-                  lir.str
-                , lir.strRect
+                  item.str
+                , item.strRect
                 , fontName
                 , isFontBold ? FontStyle.Bold : FontStyle.Regular
                 , fontRatio
