@@ -145,6 +145,11 @@ namespace EntrustStamp.Tests
                 Down(canvas, 150, 150);
                 Up(canvas, 150, 150);
 
+                // The top-left rotate handle released on the centre leaves a real matrix.
+                Drag(canvas, 95, 95, 150, 150);
+                using (var bmp = new Bitmap(400, 400)) { canvas.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 400)); }
+                Assert.DoesNotContain(square.Matrix.Elements, float.IsNaN);
+
                 // Bottom-right handle, just outside the corner, dragged 50 further out.
                 Drag(canvas, 205, 205, 255, 255);
                 square.DecomposeMatrix(out _, out _, out _, out CO2DVector scale);
@@ -256,6 +261,20 @@ namespace EntrustStamp.Tests
             tool.IsAddableDrawElement = false;
             Drag(canvas, 10, 10, 40, 40);
             Assert.Equal(1, created);
+            Assert.Empty(canvas.DrawElements);
+
+            // A star dragged back onto its centre draws its preview and creates nothing.
+            var star = new CODrawToolRegularPolygonCreate(true);
+            canvas.AddDrawTool(star);
+            canvas.SetCurrentDrawTool(star);
+            using (Show(canvas))
+            {
+                Down(canvas, 200, 200);
+                Move(canvas, 240, 230);
+                Move(canvas, 200, 200);
+                using (var bmp = new Bitmap(400, 400)) { canvas.DrawToBitmap(bmp, new Rectangle(0, 0, 400, 400)); }
+                Up(canvas, 200, 200);
+            }
             Assert.Empty(canvas.DrawElements);
         }
 

@@ -202,14 +202,12 @@ namespace DalvaNo.VelteTia
         /// <returns></returns>
         protected virtual float getAngleFrom(CO2DVector vector0, CO2DVector vector1, bool isRadian)
         {
-            // A zero-length vector makes the divider 0, so result becomes NaN, skips both checks,
-            // and the method returns NaN.
             double divider = Math.Sqrt(vector0.GetLength2() * vector1.GetLength2());
             double result = vector0 * vector1 / divider;
 
             // The cosine can drift just outside -1..1 through rounding; Acos would return NaN
-            // there.
-            if (result >= 1.0)
+            // there. A zero-length vector has no direction and gives no turn.
+            if (divider == 0.0 || result >= 1.0)
             {
                 return 0.0f;
             }
